@@ -1,0 +1,27 @@
+using UnityEngine.Advertisements;
+using UnityEngine;
+
+public class BonusButtonWithAds : BonusButton {
+
+    [SerializeField]
+    private AdManager _adManager;
+
+    protected override void OnBonusUse()
+    {
+        // The ad and the reward only happen when ConfigSuccess is neither 0 nor 4; otherwise the
+        // click does nothing.
+        if (BrivoTraCallBackEvent.instante.ConfigSuccess != 4 && BrivoTraCallBackEvent.instante.ConfigSuccess != 0)
+        {
+            _adManager.ShowRewardedVIdeoAd(HandleAdShowResult);
+        }
+    }
+
+    private void HandleAdShowResult(ShowResult result)
+    {
+        // Only a finished ad pays out; skipped or failed ads give nothing.
+        if (result == ShowResult.Finished)
+        {
+            base.OnBonusUse();
+        }
+    }
+}

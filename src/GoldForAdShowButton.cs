@@ -1,0 +1,47 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.UI;
+
+[RequireComponent(typeof(Button))]
+public class GoldForAdShowButton : MonoBehaviour
+{
+    [SerializeField]
+    AdManager _adManager;
+
+    [SerializeField]
+    PlayerSave _playerSave;
+
+    [SerializeField]
+    int _goldCount = 100;
+
+    void Awake()
+    {
+        GetComponent<Button>().onClick.AddListener(ShowAd);
+    }
+
+    void ShowAd()
+    {
+        
+        // The ad is offered only when ConfigSuccess is neither 4 nor 0; otherwise the click does
+        // nothing.
+        if (BrivoTraCallBackEvent.instante.ConfigSuccess != 4 && BrivoTraCallBackEvent.instante.ConfigSuccess != 0)
+        {
+            _adManager.ShowRewardedVIdeoAd(AddGoldForSuccess);
+        }
+        
+    }
+
+    /// <summary>
+    /// Gold and the watched count are granted only when the ad finishes; skipped or failed ads give
+    /// nothing, and the button hides after one reward.
+    /// </summary>
+    void AddGoldForSuccess(ShowResult showResult)
+    {
+        if(showResult == ShowResult.Finished)
+        {
+            _playerSave.Gold += _goldCount;
+            _playerSave.RewardedAdsWatchedCount++;
+            gameObject.SetActive(false);
+        }
+    }
+}

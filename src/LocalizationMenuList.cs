@@ -1,0 +1,107 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Tapjoy;
+
+/// <summary>
+/// Language picker list. Each button's GameObject name must be its index into localizationList, 0
+/// to 3, which also matches the SystemLanguage mapping below.
+/// </summary>
+public class LocalizationMenuList : MonoBehaviour
+{
+    public Toggle toggle;
+    public GameObject menuList;
+    [SerializeField]
+    private Button[] _menuItems;
+    private string[] localizationList = new string[] {"English", "简体中文", "繁体中文", "русский",};
+    // Start is called before the first frame update
+    void Start()
+    {
+        foreach (Button btn in _menuItems)
+        {
+            btn.onClick.AddListener(()=> OnSelectMenuClick(btn.gameObject));
+           
+            // The saved LocationID is compared to the button name, so the current language is the
+            // one drawn in green.
+            if (btn.gameObject.name == PlayerSave.GetInstance().LocationID.ToString())
+            {
+                string str = btn.GetComponent<Text>().text;
+                // Rich-text colour tag; the Text component needs Rich Text enabled for it to show
+                // as colour.
+                btn.GetComponent<Text>().text = "<color=#4df351>" + localizationList[int.Parse(btn.gameObject.name)] + "</color>";
+            }
+            else
+            {
+                btn.GetComponent<Text>().text = localizationList[int.Parse(btn.gameObject.name)];
+            }
+        }
+
+        toggle.onValueChanged.AddListener(OnToggleClick);
+    }
+
+    void OnEnable()
+    {
+    }
+
+    /// <summary>
+    /// Re-highlights the chosen item, closes the list, switches language and saves the index. Names
+    /// outside 0 to 3 leave the language unchanged but are still saved.
+    /// </summary>
+    public void OnSelectMenuClick(GameObject gameObject)
+    {
+        Debug.Log("OnSelectMenuClick_____" + gameObject.name);
+        foreach (Button btn in _menuItems)
+        {
+            if (btn.gameObject == gameObject)
+            {
+                btn.GetComponent<Text>().text = "<color=#4df351>" + localizationList[int.Parse(btn.gameObject.name)] + "</color>";
+            }
+            else
+            {
+                btn.GetComponent<Text>().text = localizationList[int.Parse(btn.gameObject.name)];
+            }
+        }
+
+        menuList.SetActive(false);
+        // Resetting the toggle fires OnToggleClick, which also hides the list.
+        toggle.isOn = false;
+
+        int curretLocation = int.Parse(gameObject.name);
+        if (curretLocation == 0)
+        {
+            Localization.ManualSetLanguage(SystemLanguage.English);
+        }
+        else if (curretLocation == 1)
+        {
+            Localization.ManualSetLanguage(SystemLanguage.ChineseSimplified);
+        }
+        else if (curretLocation == 2)
+        {
+            Localization.ManualSetLanguage(SystemLanguage.ChineseTraditional);
+        }
+        else if (curretLocation == 3)
+        {
+            Localization.ManualSetLanguage(SystemLanguage.Russian);
+        }
+
+        PlayerSave.GetInstance().LocationID = curretLocation;
+
+    }
+
+    public void OnToggleClick(bool isOn)
+    {
+        if (toggle.isOn)
+        {
+            menuList.SetActive(true);
+        }
+        else
+        {
+            menuList.SetActive(false);
+        }
+
+    }
+
+    private void updateMenuList()
+    {
+       
+    }
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Tapjoy;
+
+/// <summary>
+/// Dropdown language chooser; option order must be English, Simplified Chinese, Traditional
+/// Chinese, Russian to match the index mapping.
+/// </summary>
+public class LocalizationOptions : MonoBehaviour {
+
+    private Dropdown _dropOption;
+	// Use this for initialization
+	void Start () {
+        _dropOption = GetComponent<Dropdown>();
+        // The listener is added before the value is set, so setting it to 1 runs OnOptionsChanged
+        // and applies Simplified Chinese on every start; when the value is already 1, no event
+        // fires.
+        _dropOption.onValueChanged.AddListener(OnOptionsChanged);
+        _dropOption.value = 1;
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        // The opened dropdown list spawns its own Canvas child, so each frame its sorting layer is
+        // forced to "UI" to keep it drawn above the scene.
+        Canvas i = GetComponentInChildren<Canvas>();
+        if (i != null && i.sortingLayerName != "UI")
+        {
+            i.sortingLayerName = "UI";
+        }
+    }
+
+    public void OnOptionsChanged(int value)
+    {
+        Debug.Log("LanguageOptionsChanged______" + value);
+        if (value == 0)
+        {
+            Localization.ManualSetLanguage(SystemLanguage.English);
+        }
+        else if (value == 1)
+        {
+            Localization.ManualSetLanguage(SystemLanguage.ChineseSimplified);
+        }
+        else if (value == 2)
+        {
+            Localization.ManualSetLanguage(SystemLanguage.ChineseTraditional);
+        }
+        else if (value == 3)
+        {
+            Localization.ManualSetLanguage(SystemLanguage.Russian);
+        }
+        PlayerSave.GetInstance().LocationID = value;
+    }
+
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MagicBuffDescriptionPanel : MonoBehaviour
+{
+    private const string ProvicyUrl = "http://content.example/smagic/privacy.html";
+    private const string ENG_Url = "http://content.example/smagic/itemsen.html";
+    private const string Zh_CN_Url = "http://content.example/smagic/itemscn.html";
+    private const string ZH_TW_Url = "http://content.example/smagic/itemstw.html";
+    private const string RU_Url = "http://content.example/smagic/itemsru.html";
+
+
+    /// <summary>
+    /// Opens the terms page in the player's language. When LocationID is negative no choice has
+    /// been made, so the system language option is used; unknown ids fall back to English.
+    /// </summary>
+    public void STBtnClick()
+    {
+        string _Url = ENG_Url;
+        int language = 0;  //0:eng，1:中文简体，2:中文繁体,3:俄文
+        PlayerSave playerSave = PlayerSave.GetInstance();
+
+        if (playerSave.LocationID < 0)
+        {
+            language = Localization.GetLanguageOptionID();
+        }else
+        {
+            language = playerSave.LocationID;
+        }
+
+        if (language == 0)
+        {
+            _Url = ENG_Url;
+        }
+        else if (language == 1)
+        {
+            _Url = Zh_CN_Url;
+        }
+        else if (language == 2)
+        {
+            _Url = ZH_TW_Url;
+        }
+        else if (language == 3)
+        {
+            _Url = RU_Url;
+        }
+
+        Debug.Log("______STUrl = " + _Url);
+        string title = Localization.GetText("STbtn_text");
+        CommonTools.LinkToUrl(_Url,title);
+    }
+
+    public void PPBtnClick()
+    {
+        CommonTools.LinkToUrl(ProvicyUrl, Localization.GetText("PPbtn_text"));
+    }
+
+    /// <summary>
+    /// Asks the store to restore earlier purchases; the result comes back through Purchaser's
+    /// events.
+    /// </summary>
+    public void IAPRestoreBtnClick()
+    {
+        FindObjectOfType<Purchaser>().RestorePurchases();
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+
+public class TimeUtil {
+	/// <summary>
+	/// Local time, 24-hour format, e.g. "2000-01-31 13:05:09".
+	/// </summary>
+	public static string getLocalTimeForString()
+	{
+		DateTime dt = System.DateTime.Now;
+		return dt.ToString(@"yyyy-MM-dd HH:mm:ss");
+	}
+}
