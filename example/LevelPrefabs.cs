@@ -43,6 +43,13 @@ namespace Example
             HitEffect = Host.CreatePrefab("HitEffect", typeof(ParticleSystem));
             ResurrectEffect = Host.CreatePrefab("ResurrectEffect", typeof(ParticleSystem));
             GameObject chargeHitEffect = Host.CreatePrefab("ChargeHitEffect", typeof(ParticleSystem), typeof(ScaleTimeOnAwake));
+            // Hit effects turn themselves off when played, so their pools take them again.
+            foreach (GameObject effect in new[] { HitEffect, chargeHitEffect })
+            {
+                ParticleSystem.MainModule main = effect.GetComponent<ParticleSystem>().main;
+                main.duration = 0.5f;
+                main.stopAction = ParticleSystemStopAction.Disable;
+            }
             SpellBullet = MakeBullet("SpellBullet", typeof(Bullet), typeof(BulletForwardMovement), "Enemy", HitEffect);
             ChargeBullet = MakeBullet("ChargeBullet", typeof(PenetrationBullet), typeof(BulletForwardMovement), "Enemy", chargeHitEffect);
             EnemyBullet = MakeBullet("EnemyBullet", typeof(Bullet), typeof(BulletTrajectoryMovement), "Player", HitEffect);

@@ -130,7 +130,8 @@ namespace Example
             charge.GetComponent<Spell>().Set("_bulletPrefab", LevelPrefabs.ChargeBullet);
             GameObject shield = Obj("Shield", player.transform, typeof(CircleCollider2D), typeof(EnemyBulletDestroyer));
             shield.GetComponent<CircleCollider2D>().isTrigger = true;
-            shield.GetComponent<CircleCollider2D>().radius = 2.5f;
+            // The shield covers the whole way from the enemies, so a finished block ends the shots in flight.
+            shield.GetComponent<CircleCollider2D>().radius = 10;
             shield.GetComponent<EnemyBulletDestroyer>().Set("_contactEffect", LevelPrefabs.HitEffect);
             shield.SetActive(false);
             player.AddComponent<Hero>().Set("_regularSpell", regular.GetComponent<Spell>()).Set("_chargeSpell", charge.GetComponent<Spell>())
@@ -169,15 +170,16 @@ namespace Example
             shape.GetComponent<ShapePanel>().Set("_animationTrigger", shape.GetComponent<AnimationTrigger>())
                 .Set("_animationFlag", shape.GetComponent<AnimationFlag>());
 
-            GameObject panel = Ui("ActionPanel", hud, ActionPanelCenter.x, ActionPanelCenter.y, 6, 6, typeof(PointCreator),
+            GameObject panel = Ui("ActionPanel", hud, ActionPanelCenter.x, ActionPanelCenter.y, 6, 6, typeof(AnimatedPointCreator),
                 typeof(DynamicPointConnector), typeof(LineRenderer), typeof(DynamicLineDrawingViaLR), typeof(ActionBlock),
                 typeof(BlockConnectValidator), typeof(ActionPanel));
             panel.GetComponent<PointCreator>().Set("pointPrefab", LevelPrefabs.ActionPoint);
             panel.GetComponent<ActionBlock>().Set("_helpLinePrefab", LevelPrefabs.HelpLine);
             panel.GetComponent<ActionPanel>().Set("effectOnSighFinished", Obj("SignEffect", panel.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>());
 
-            GameObject button = Ui("ChargeButton", panel.transform, 4, -3.5f, 1.5f, 1.5f, typeof(Image), typeof(Canvas), typeof(ActionCharge),
-                typeof(ActionChargeVisualizer), typeof(ForcePlayerToUseChargeOnce));
+            // The visualizer starts first, so it is subscribed when ActionCharge raises its first value.
+            GameObject button = Ui("ChargeButton", panel.transform, 4, -3.5f, 1.5f, 1.5f, typeof(Image), typeof(Canvas),
+                typeof(ActionChargeVisualizer), typeof(ActionCharge), typeof(ForcePlayerToUseChargeOnce));
             GameObject ready = ImageObj("ReadyIcon", button.transform).gameObject;
             ready.SetActive(false);
             GameObject tip = TextLabel("ChargeTip", button.transform, "Press to cast!", 0, 1).gameObject;

@@ -127,7 +127,7 @@ public class HomeTests
         Start();
         Save.Gold = 50;
         Run("wait 0.1");
-        Assert.Equal("0", Text("GoldLabel"));
+        Assert.Equal("50", Text("GoldLabel"));
         Get<GoldBar>().AddGold(150);
         Assert.Equal(200, Save.Gold);
         Run("wait 1");
@@ -169,6 +169,7 @@ public class HomeTests
         Start();
         Run("click UpgradesButton", "click GoldForAdButton", "wait 0.1");
         Assert.Equal(100, Save.Gold);
+        Assert.Equal("100", Text("GoldLabel"));
         Assert.Equal(1, Save.RewardedAdsWatchedCount);
         Assert.Null(Find("GoldForAdButton"));
         NoExceptions();

@@ -144,6 +144,7 @@ namespace UnityEngine
                 {
                     Enable(behaviour);
                 }
+                (c as ParticleSystem)?.Activated();
             }
         }
 
@@ -159,6 +160,7 @@ namespace UnityEngine
 
         private static void Disable(Component c)
         {
+            (c as ParticleSystem)?.Deactivated();
             if (c is Behaviour b && b.m_EnabledNotified)
             {
                 b.m_EnabledNotified = false;
@@ -377,6 +379,7 @@ namespace UnityEngine
             Time.s_UnscaledTime += Time.s_UnscaledFrame;
             Dispatch("Update");
             Coroutines.Tick(false);
+            ParticleSystem.Tick();
             // Objects made during Update or by a coroutine start before LateUpdate, as in the engine.
             RunStarts();
             Dispatch("LateUpdate");
@@ -409,6 +412,7 @@ namespace UnityEngine
             s_PendingScene = null;
             s_Posted.Clear();
             Coroutines.Clear();
+            ParticleSystem.Reset();
             Time.Reset();
             Input.EndFrame();
         }
