@@ -12,8 +12,8 @@ using UnityEngine.UI;
 namespace Example
 {
     /// <summary>
-    /// The player's commands: wait, click, swipe, press, release, key, toggle, choose, native,
-    /// offline, online, screen and quit. Each input takes one frame.
+    /// The player's commands: wait, click, swipe, press, release, key, toggle, native, offline,
+    /// online, screen and quit. Each input takes one frame.
     /// </summary>
     public class Commands
     {
@@ -59,9 +59,6 @@ namespace Example
                     break;
                 case "toggle":
                     WithComponent<Toggle>(argument, toggle => toggle.OnPointerClick(new PointerEventData()));
-                    break;
-                case "choose":
-                    WithComponent<Dropdown>(words[1], dropdown => dropdown.value = int.Parse(words[2]));
                     break;
                 case "native":
                     UnityPlayer.UnitySendMessage("SenSDKEventPrefab", "UnityReceiver", argument);

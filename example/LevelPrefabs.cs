@@ -93,7 +93,6 @@ namespace Example
         {
             GameObject bullet = Host.CreatePrefab(name, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer),
                 typeof(PoolDying), bulletType, movement, typeof(DestroyWhenOutOfScreen));
-            bullet.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
             bullet.GetComponent<CircleCollider2D>().isTrigger = true;
             bullet.GetComponent<CircleCollider2D>().radius = 0.3f;
             return ((Bullet)bullet.GetComponent(bulletType)).Set("_targetTags", new List<string> { target }).Set("contactEffect", contactEffect);
@@ -118,7 +117,6 @@ namespace Example
             GameObject unit = Host.CreatePrefab(name, typeof(Rigidbody2D), typeof(BoxCollider2D));
             unit.tag = "Enemy";
             unit.layer = layer;
-            unit.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
             unit.GetComponent<BoxCollider2D>().size = size;
             GameObject view = Obj("View", unit.transform, typeof(Animator));
             SpriteObj("Body", view.transform, Vector2.zero, size);

@@ -18,6 +18,8 @@ public class BattleTests
         Assert.Equal("STAGE 1", Text("CurrentStage"));
         Assert.Equal("Forest 1-1", Text("StageName"));
         GameObject firstBoss = Boss;
+        Run("wait 1");
+        Assert.Equal(3, Boss.transform.position.x, 1);
 
         FinishStage();
         Assert.True(firstBoss == null);
@@ -25,11 +27,31 @@ public class BattleTests
         Assert.Equal("STAGE 2", Text("CurrentStage"));
         Assert.Equal("Forest 1-2", Text("StageName"));
         Assert.True(Level.Instance.Score > 0);
-        Assert.Equal(4, Get<ActionPanel>().PointCreator.Points.Length);
+        Point[] old = Get<ActionPanel>().PointCreator.Points;
+        Assert.Equal(4, old.Length);
+        Vector2 oldPlace = old[0].GetComponent<RectTransform>().anchoredPosition;
+        float layerX = Find("FarLayer").transform.position.x;
 
-        FinishStage();
-        Assert.Equal(5, Get<ActionPanel>().PointCreator.Points.Length);
+        // The world moves on to the next stage while the old points slide to the new layout.
+        FinishStage(false);
+        Run("wait 0.5");
+        Assert.NotEqual(layerX, Find("FarLayer").transform.position.x);
+        Assert.NotEqual(oldPlace, old[0].GetComponent<RectTransform>().anchoredPosition);
+        Assert.All(Get<ActionPanel>().PointCreator.Points, p => Assert.False(p.gameObject.activeSelf));
+        for (int i = 0; i < 50 && old[0] != null; i++)
+        {
+            Run("wait 0.1");
+        }
+        Assert.All(old, p => Assert.True(p == null));
+        Point[] points = Get<ActionPanel>().PointCreator.Points;
+        Assert.Equal(5, points.Length);
+        Assert.All(points, p => Assert.True(p.gameObject.activeSelf));
+        Assert.True(points.Last().transform.Find("ConnectEffect").gameObject.activeSelf);
         Assert.Equal(5, Get<ShapePanel>().Points.Length);
+        for (int i = 0; i < 50 && Stage < 3; i++)
+        {
+            Run("wait 0.1");
+        }
         FinishStage();
         FinishStage();
         FinishStage();
@@ -83,6 +105,12 @@ public class BattleTests
         Run("wait 1");
         Assert.Equal(Vector3.zero, Find("WorldRoot").transform.localPosition);
         Assert.Equal(life, Boss.GetComponent<ILife>().CurrentLife);
+
+        // A swipe that starts on a point outside the sign breaks at once.
+        Point outside = Get<ActionPanel>().PointCreator.Points.First(p => !Get<ShapePanel>().Points[p.ID].IsConnected);
+        Swipe(outside.Position);
+        Assert.NotEqual(Vector3.zero, Find("WorldRoot").transform.localPosition);
+        Assert.Equal(1, Get<ActionCharge>().PureCharge);
         NoExceptions();
     }
 
@@ -91,6 +119,7 @@ public class BattleTests
     {
         Start();
         EnterBattle();
+        Assert.Equal(0.2f, Find("ChargeFill").GetComponent<Image>().fillAmount, 3);
         for (int i = 0; i < 4; i++)
         {
             PlaySign();
@@ -124,13 +153,19 @@ public class BattleTests
         Assert.True(Time.timeScale < 0.1f);
         Assert.NotNull(Find("BlockHelpLine"));
         float life = Player.GetComponent<ILife>().CurrentLife;
+        float charge = Get<ActionCharge>().PureCharge;
 
+        // The block ends the shot at once: a second swipe on it counts for nothing.
         Swipe(block.FirstPoint.Position, block.SecondPoint.Position);
-        Assert.NotNull(Find("Shield"));
-        Run("wait 3");
+        Run("wait 0.5");
         Assert.Null(Find("EnemyBullet(Clone)"));
+        Assert.NotNull(Find("HitEffect(Clone)"));
         Assert.False(block.IsBlocking);
         Assert.Null(Find("Shield"));
+        Assert.Null(Find("HelpDashedLine(Clone)"));
+        Swipe(block.FirstPoint.Position, block.SecondPoint.Position);
+        Assert.Equal(charge + 0.5f, Get<ActionCharge>().PureCharge, 3);
+        Run("wait 3");
         Assert.Equal(life, Player.GetComponent<ILife>().CurrentLife);
         Assert.Equal(1, Time.timeScale);
         NoExceptions();
@@ -283,10 +318,15 @@ public class BattleTests
         Assert.Equal("DamagedEffectBlink", Find("DamagedEffect").GetComponent<Animator>().GetCurrentStateName());
         FinishStage();
         Run("wait 2");
+        var effects = Field<System.Collections.Generic.List<GameObject>>(PoolManager.Instance.GetPool(LevelPrefabs.HitEffect), "_objects");
+        int made = effects.Count;
         PlaySign();
         Assert.True(Get<ActionCharge>().CanCast);
         Run("press ChargeButton", "release ChargeButton", "wait 0.7");
         Assert.Equal(0.3f, Time.timeScale, 3);
+        // Each hit's effect turns itself off, and the next hit takes it again.
+        Run("wait 3");
+        Assert.Equal(made, effects.Count);
         NoExceptions();
     }
 

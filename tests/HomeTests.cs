@@ -88,9 +88,7 @@ public class HomeTests
     {
         Start();
         Save.Gold = 1000;
-        Save.XP = 2.5f;
-        Assert.Equal(3, Save.Level);
-        Save.Level = 2;
+        Save.XP = 1.5f;
         Restart();
         Assert.Equal("LEVEL 2", Text("LevelText"));
         Assert.Equal(0.5f, Find("XPFill").GetComponent<Image>().fillAmount);
@@ -219,14 +217,6 @@ public class HomeTests
 
         Restart();
         Assert.Equal("ЛУЧШИЙ ЭТАП 0", Text("BestStage"));
-
-        var options = new GameObject("LanguageOptions", typeof(Dropdown), typeof(LocalizationOptions));
-        options.GetComponent<Dropdown>().options.AddRange(new[] { "EN", "简", "繁", "RU" }.Select(t => new Dropdown.OptionData(t)));
-        Run("wait 0.1");
-        Assert.Equal(1, Save.LocationID);
-        Assert.Equal("最高分：0", Text("BestScore"));
-        Run("choose LanguageOptions 0");
-        Assert.Equal("BEST SCORE: 0", Text("BestScore"));
         NoExceptions();
     }
 

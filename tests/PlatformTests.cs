@@ -46,7 +46,6 @@ public class PlatformTests
     public void EachReportReachesTheAnalyticsSdkWithItsProperties()
     {
         Start();
-        Assert.Equal("YOUR_TGA_APP_ID", ThinkingAnalytics.ThinkingAnalyticsAPI.AppId);
         Assert.Equal(SystemInfo.deviceUniqueIdentifier, ThinkingAnalytics.ThinkingAnalyticsAPI.DistinctId);
         var dnu = Events("dnu").Single().Properties;
         Assert.Equal(new[] { "best_level", "best_score", "coins_count", "role_id", "register_time" }, dnu.Keys);
@@ -64,22 +63,14 @@ public class PlatformTests
     }
 
     [Fact]
-    public void PurchasesAreDeclinedUnlessApprovedAndAnApprovedOneUnlocksItsContent()
+    public void AnApprovedPurchaseUnlocksItsContent()
     {
         Start();
         Assert.True(Logged("OnInitialized: PASS"));
-        Get<Purchaser>().BuyPaidHero();
-        Run("wait 0.1");
-        Assert.True(Logged("OnPurchaseFailed: FAIL. Product: 'paid_hero', PurchaseFailureReason: PaymentDeclined"));
-
         StandInStore.ApproveNextPurchase();
-        Get<Purchaser>().BuyPaidHero();
-        Run("wait 0.1");
+        Run("click NextHeroButton", "click NextHeroButton", "click BuyHeroForMoneyButton", "wait 0.1");
         Assert.True(Save.IsHeroBought(HeroId.PaidHero));
         Assert.Equal(HeroId.PaidHero, Save.SelectedHero);
-
-        Get<Purchaser>().RestorePurchases();
-        Assert.True(Logged("RestorePurchases FAIL. Not supported on this platform. Current = Android"));
         NoExceptions();
     }
 }

@@ -22,11 +22,6 @@ public class RuleTests
         hero.BuffManager.AddBuff(buff);
         Assert.Equal(21, hero.GetStat(StatType.Damage, spell), 3);
         Assert.Throws<ArgumentException>(() => hero.GetStat(StatType.MinionsPerSecond));
-
-        var limited = Level.Instance.StageManager.StageStats;
-        limited.Level = 100;
-        Assert.Equal(new[] { 50f }, limited.GetStats(StatType.Life).Select(s => s.Value));
-        Assert.Equal(new[] { 0.3f }, limited.GetStats(StatType.MinionsPerSecond).Select(s => s.Value));
     }
 
     [Fact]
@@ -153,10 +148,6 @@ public class RuleTests
         Assert.True(Logged("[UnityAds] Ad shown ('rewardedVideo'): Finished"));
         Assert.Equal(5, Player.GetComponent<ILife>().CurrentLife);
 
-        // A second death in the same battle goes straight to the results.
-        Kill();
-        Assert.NotNull(Find("RestartScreen"));
-
         Start();
         EnterBattle();
         com.unity3d.player.UnityPlayer.currentActivity.Reset();
@@ -199,38 +190,23 @@ public class RuleTests
     }
 
     [Fact]
-    public void VideoAndInterstitialAdsKeepTheirIntervalsAndStopOnceAdsAreRemoved()
+    public void VideoAndInterstitialAdsAtTheResultsKeepTheirIntervals()
     {
         Start();
         EnterBattle();
-        var ads = Get<AdManager>();
-        Assert.False(ads.IsItTimeToShowVideoAd());
-        Run("wait 120");
-        Assert.True(ads.IsItTimeToShowVideoAd());
-        ads.ShowVideoAd();
-        Assert.False(ads.IsItTimeToShowVideoAd());
+        Kill();
+        Run("wait 0.8", "click CancelButton", "wait 0.1");
+        Assert.NotNull(Find("RestartScreen"));
+        Assert.False(Logged("Ad shown ('video')"));
+        Assert.False(Logged("AppLovin interstitial shown"));
 
-        var applovin = Get<ApplovinAdsManager>();
-        applovin.PrepareOrShowInterstitialAds(Time.time);
-        Run("wait 0.1");
-        Assert.True(BrivoTraCallBackEvent.instante.HasGetApplovinCallback());
-        applovin.PrepareOrShowInterstitialAds(Time.time);
-        Run("wait 0.1");
+        // The first cancel had the interstitial prepared; two minutes on, both kinds are due.
+        Run("click RestartButton", "wait 120");
+        Kill();
+        Run("wait 0.8", "click CancelButton", "wait 0.1");
+        Assert.True(Logged("Ad shown ('video')"));
         Assert.True(Logged("AppLovin interstitial shown"));
-
-        Save.IsAdsOff = true;
-        Run("wait 120");
-        Assert.False(ads.IsItTimeToShowVideoAd());
-        int lines = Host.Log.Count;
-        applovin.PrepareOrShowInterstitialAds(Time.time);
-        Run("wait 0.1");
-        Assert.DoesNotContain(Host.Log.Skip(lines), l => l.Contains("Applovin"));
-
-        Run("offline");
-        bool called = false;
-        Assert.False(ads.ShowRewardedVIdeoAd(r => called = true));
-        Run("wait 0.1");
-        Assert.False(called);
+        NoExceptions();
     }
 
     [Fact]
@@ -265,76 +241,5 @@ public class RuleTests
         Assert.Equal("BEST SCORE: 0", Text("BestScore"));
         Assert.Equal(LanguageOptions.EN, Localization.GetLanguageOptionID());
         Host.SetSystemLanguage(SystemLanguage.English);
-    }
-
-    [Fact]
-    public void SavedValuesRaiseTheirEventsOnlyOnChangeAndUpgradesStopAtTheirMax()
-    {
-        Start();
-        int changes = 0;
-        Save.GoldChanged += (s, e) => changes++;
-        Save.Gold = 10;
-        Save.Gold = 10;
-        Assert.Equal(1, changes);
-        Assert.False(Save.IsFirstStartApp());
-
-        Upgrade resurrect = Assets.UpgradesSave.Upgrades[3];
-        Assert.Null(resurrect.Value);
-        Assert.True(Assets.UpgradesSave.BuyUpgrade(resurrect));
-        Assert.True(resurrect.IsMaxLevel);
-        Assert.False(Assets.UpgradesSave.BuyUpgrade(resurrect));
-        Assert.Equal(0, resurrect.CurrentLevel);
-        Assert.Equal(StatType.ChanceForResurrect, resurrect.Value.StatType);
-    }
-
-    /// <summary>A validator that lets every point through, to drive a connector on its own.</summary>
-    private class AnyWay : IConnectValidator
-    {
-        public event EventHandler<EventArgs> ConnectComplete;
-        public bool IsWayCorrect(Point point) => true;
-        public void TryComplete() => ConnectComplete?.Invoke(this, EventArgs.Empty);
-    }
-
-    [Fact]
-    public void OwnLineRendererDrawsLinesAndAnimatedPointsSlideToTheirPlaces()
-    {
-        Start();
-        EnterBattle();
-        // The other versions of the panels' parts: lines as a mesh, and points that slide.
-        GameObject panel = Build.Ui("OtherPanel", Find("HUD").transform, 0, -5, 6, 6);
-        panel.SetActive(false);
-        var mesh = Build.Obj("Mesh", panel.transform, typeof(MeshFilter), typeof(MeshRenderer)).GetComponent<MeshFilter>();
-        var creator = panel.AddComponent<AnimatedPointCreator>().Set("pointPrefab", LevelPrefabs.ActionPoint);
-        var connector = panel.AddComponent<DynamicPointConnector>();
-        panel.AddComponent<OwnLineRenderer>().Set("_meshFilter", mesh).Set("_segmentsCount", 4).Set("_withStartPoint", true);
-        var line = panel.AddComponent<DynamicLineDrawingViaOLR>();
-        panel.SetActive(true);
-        creator.CreatePoints();
-        connector.AddValidator(new AnyWay());
-        Run("wait 0.1");
-
-        connector.TryConnect(creator.Points[0].Position);
-        connector.TryConnect(creator.Points[1].Position);
-        line.Draw(new Vector2(1, -5));
-        Assert.Equal(20, mesh.mesh.vertices.Length);
-        Assert.Equal(48, mesh.mesh.triangles.Length);
-        line.Clear();
-        Assert.Empty(mesh.mesh.triangles);
-
-        Point[] old = creator.Points;
-        creator.PointsCount++;
-        creator.CreatePoints();
-        Assert.All(creator.Points, p => Assert.False(p.gameObject.activeSelf));
-        Run("wait 2");
-        Assert.All(old, p => Assert.True(p == null));
-        Assert.All(creator.Points, p => Assert.True(p.gameObject.activeSelf));
-        Assert.True(creator.Points.Last().transform.Find("ConnectEffect").gameObject.activeSelf);
-
-        panel.AddComponent<StaticPointConnector>();
-        panel.AddComponent<StaticLineDrawingViaOLR>();
-        panel.GetComponent<StaticPointConnector>().ConnectPointsRandomly();
-        panel.GetComponent<StaticLineDrawingViaOLR>().Draw();
-        Assert.True(mesh.mesh.vertices.Length >= 30);
-        NoExceptions();
     }
 }

@@ -149,34 +149,31 @@ public static class TestGame
     /// <summary>Damage the hero cannot survive.</summary>
     public static void Kill() => Player.GetComponent<IDamageable>().MakeDamage(Player.GetComponent<ILife>().CurrentLife);
 
-    /// <summary>Plays signs until the stage changes, up to a limit.</summary>
-    public static void FinishStage()
+    /// <summary>Plays signs until the stage's boss dies, up to a limit, then waits for the next stage unless told not to.</summary>
+    public static void FinishStage(bool toNextStage = true)
     {
-        int stage = Level.Instance.StageManager.CurrentStage;
-        for (int i = 0; i < 40 && Level.Instance.StageManager.CurrentStage == stage; i++)
+        int stage = Stage;
+        GameObject boss = Boss;
+        for (int i = 0; i < 40 && boss != null; i++)
         {
             if (Get<ActionCharge>().CanCast)
             {
                 Run("press ChargeButton", "release ChargeButton");
             }
             PlaySign();
-            Run("wait 1");
+            for (int j = 0; j < 10 && boss != null; j++)
+            {
+                Run("wait 0.1");
+            }
+        }
+        for (int i = 0; i < 100 && toNextStage && Stage == stage; i++)
+        {
+            Run("wait 0.1");
         }
     }
 
     /// <summary>A serialized field, as the inspector shows it.</summary>
-    public static T Field<T>(object target, string name)
-    {
-        for (Type type = target.GetType(); type != null; type = type.BaseType)
-        {
-            FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (field != null)
-            {
-                return (T)field.GetValue(target);
-            }
-        }
-        throw new ArgumentException(name);
-    }
+    public static T Field<T>(object target, string name) => (T)Build.FieldOf(target, name).GetValue(target);
 
     public static void NoExceptions() => Assert.Empty(Host.Exceptions);
 }

@@ -30,6 +30,7 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 position) =>
             ViewportToWorldPoint(new Vector3(position.x / Screen.width, position.y / Screen.height, position.z));
 
+        // Stand-in's own: the host finds where on the screen an object is.
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
             Vector3 p = transform.position;
@@ -38,6 +39,7 @@ namespace UnityEngine
             return new Vector3(((position.x - p.x) / halfWidth + 1) / 2, ((position.y - p.y) / halfHeight + 1) / 2, position.z - p.z);
         }
 
+        // Stand-in's own, as above.
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 v = WorldToViewportPoint(position);

@@ -25,11 +25,7 @@ namespace UnityEngine
             {
                 var asset = (Object)Activator.CreateInstance(original.GetType(), true);
                 CopyFields(original, asset, map, 0);
-                FillSerializedNulls(asset);
-                asset.name = original.name + "(Clone)";
-                Engine.SendLifecycle(asset, "Awake");
-                Engine.SendLifecycle(asset, "OnEnable");
-                return asset;
+                return NewAsset(asset, original.name + "(Clone)");
             }
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             GameObject copy;
@@ -208,6 +204,16 @@ namespace UnityEngine
             object instance = Activator.CreateInstance(t, true);
             CopyFields(value, instance, map, depth + 1);
             return instance;
+        }
+
+        /// <summary>A new asset (a copy or a CreateInstance) named, its serialized nulls filled, then Awake and OnEnable.</summary>
+        internal static Object NewAsset(Object asset, string name)
+        {
+            asset.name = name;
+            FillSerializedNulls(asset);
+            Engine.SendLifecycle(asset, "Awake");
+            Engine.SendLifecycle(asset, "OnEnable");
+            return asset;
         }
 
         /// <summary>Serialized strings, lists, arrays and [Serializable] classes are never null.</summary>

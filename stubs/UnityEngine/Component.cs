@@ -91,14 +91,7 @@ namespace UnityEngine
     {
         public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
 
-        public static ScriptableObject CreateInstance(Type type)
-        {
-            var asset = (ScriptableObject)Activator.CreateInstance(type, true);
-            asset.name = type.Name;
-            Cloner.FillSerializedNulls(asset);
-            Engine.SendLifecycle(asset, "Awake");
-            Engine.SendLifecycle(asset, "OnEnable");
-            return asset;
-        }
+        public static ScriptableObject CreateInstance(Type type) =>
+            (ScriptableObject)Cloner.NewAsset((Object)Activator.CreateInstance(type, true), type.Name);
     }
 }

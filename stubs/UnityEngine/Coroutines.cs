@@ -1,5 +1,5 @@
 // Unity engine stand-in: coroutines and what they can wait for (null, WaitForSeconds in scaled
-// time, WaitUntil, WaitForEndOfFrame, a nested IEnumerator or Coroutine, a CustomYieldInstruction).
+// time, WaitUntil, WaitForEndOfFrame, a nested IEnumerator, a CustomYieldInstruction).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -141,10 +141,6 @@ namespace UnityEngine
             if (endOfFrame)
             {
                 return false;
-            }
-            if (wait is Coroutine other)
-            {
-                return other.m_Done;
             }
             if (Time.frameCount <= c.m_YieldFrame)
             {

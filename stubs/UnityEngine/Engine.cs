@@ -21,7 +21,6 @@ namespace UnityEngine
         /// <summary>Above zero while objects are built whose messages wait (scene build, Instantiate).</summary>
         internal static int s_Defer;
         internal static readonly List<Object> s_PendingDestroy = new List<Object>();
-        internal static readonly List<KeyValuePair<Object, float>> s_DelayedDestroy = new List<KeyValuePair<Object, float>>();
         internal static readonly List<Behaviour> s_Behaviours = new List<Behaviour>();
         internal static readonly List<Behaviour> s_NeedStart = new List<Behaviour>();
         internal static readonly Dictionary<string, Action> s_SceneBuilders = new Dictionary<string, Action>();
@@ -53,11 +52,7 @@ namespace UnityEngine
         {
             try
             {
-                object result = method.Invoke(target, args);
-                if (result is System.Collections.IEnumerator routine && target is MonoBehaviour mono)
-                {
-                    mono.StartCoroutine(routine);
-                }
+                method.Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {
@@ -262,11 +257,6 @@ namespace UnityEngine
 
         private static void ProcessDestroys()
         {
-            foreach (var entry in s_DelayedDestroy.Where(e => e.Value <= Time.time).ToArray())
-            {
-                s_DelayedDestroy.Remove(entry);
-                Object.Destroy(entry.Key);
-            }
             while (s_PendingDestroy.Count > 0)
             {
                 Object[] batch = s_PendingDestroy.ToArray();
@@ -376,13 +366,11 @@ namespace UnityEngine
             }
             Time.s_DeltaTime = (float)(newTime - Time.s_Time);
             Time.s_Time = newTime;
-            Time.s_UnscaledTime += Time.s_UnscaledFrame;
             Dispatch("Update");
             Coroutines.Tick(false);
             ParticleSystem.Tick();
-            // Objects made during Update or by a coroutine start before LateUpdate, as in the engine.
+            // Objects made during Update or by a coroutine start before the end of the frame.
             RunStarts();
-            Dispatch("LateUpdate");
             Coroutines.Tick(true);
             ProcessDestroys();
             if (s_PendingScene != null)
@@ -406,7 +394,6 @@ namespace UnityEngine
             s_ActiveScene = new SceneData { name = "" };
             s_DontDestroyScene = new SceneData { name = "DontDestroyOnLoad" };
             s_PendingDestroy.Clear();
-            s_DelayedDestroy.Clear();
             s_Behaviours.Clear();
             s_NeedStart.Clear();
             s_PendingScene = null;

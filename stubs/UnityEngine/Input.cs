@@ -15,7 +15,6 @@ namespace UnityEngine
 
     public static class Input
     {
-        private static readonly bool[] s_Held = new bool[3];
         private static readonly bool[] s_Down = new bool[3];
         private static readonly bool[] s_Up = new bool[3];
         private static readonly HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
@@ -32,17 +31,9 @@ namespace UnityEngine
         // Stand-in's own: the host's mouse and keyboard.
         internal static void MoveMouse(Vector3 position) => s_MousePosition = position;
 
-        internal static void PressMouse(int button)
-        {
-            s_Held[button] = true;
-            s_Down[button] = true;
-        }
+        internal static void PressMouse(int button) => s_Down[button] = true;
 
-        internal static void ReleaseMouse(int button)
-        {
-            s_Held[button] = false;
-            s_Up[button] = true;
-        }
+        internal static void ReleaseMouse(int button) => s_Up[button] = true;
 
         internal static void PressKey(KeyCode key) => s_KeysDown.Add(key);
 

@@ -6,30 +6,20 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum RigidbodyType2D { Kinematic = 1, Static = 2 }
-
     public class Rigidbody2D : Component
     {
         [SerializeField] private Vector2 m_Velocity;
-        [SerializeField] private RigidbodyType2D m_BodyType;
 
         public Vector2 velocity
         {
             get { return m_Velocity; }
             set { m_Velocity = value; }
         }
-
-        public RigidbodyType2D bodyType
-        {
-            get { return m_BodyType; }
-            set { m_BodyType = value; }
-        }
     }
 
     public abstract class Collider2D : Behaviour
     {
         [SerializeField] private bool m_IsTrigger;
-        [SerializeField] private Vector2 m_Offset;
 
         public bool isTrigger
         {
@@ -37,22 +27,9 @@ namespace UnityEngine
             set { m_IsTrigger = value; }
         }
 
-        public Vector2 offset
-        {
-            get { return m_Offset; }
-            set { m_Offset = value; }
-        }
-
         public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
 
-        internal Vector2 Center
-        {
-            get
-            {
-                Vector3 scale = transform.lossyScale;
-                return (Vector2)transform.position + new Vector2(m_Offset.x * scale.x, m_Offset.y * scale.y);
-            }
-        }
+        internal Vector2 Center => transform.position;
 
         /// <summary>Half the box's size, or the circle's radius in both.</summary>
         internal abstract Vector2 Extents { get; }
@@ -149,7 +126,7 @@ namespace UnityEngine
             GameObject[] live = Engine.AllSceneObjects().Where(go => go.activeInHierarchy).ToArray();
             foreach (Rigidbody2D body in live.SelectMany(go => go.GetComponents<Rigidbody2D>()))
             {
-                if (body.bodyType != RigidbodyType2D.Static && body.velocity != Vector2.zero)
+                if (body.velocity != Vector2.zero)
                 {
                     body.transform.position += (Vector3)(body.velocity * deltaTime);
                 }

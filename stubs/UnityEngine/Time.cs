@@ -7,7 +7,6 @@ namespace UnityEngine
         internal const double s_UnscaledFrame = 1.0 / 60.0;
         internal static double s_Time;
         internal static double s_FixedTime;
-        internal static double s_UnscaledTime;
         internal static float s_DeltaTime;
         internal static int s_FrameCount;
         internal static bool s_InFixedStep;
@@ -30,7 +29,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            s_Time = s_FixedTime = s_UnscaledTime = 0;
+            s_Time = s_FixedTime = 0;
             s_DeltaTime = 0;
             s_FrameCount = 0;
             s_InFixedStep = false;

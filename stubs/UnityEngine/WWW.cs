@@ -5,11 +5,7 @@ namespace UnityEngine
 {
     public class WWW : CustomYieldInstruction
     {
-        public WWW(string url) { this.url = url; }
-
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url) { }
-
-        public string url { get; }
+        public WWW(string url, byte[] postData, Dictionary<string, string> headers) { }
 
         public string error => "Cannot resolve destination host";
 

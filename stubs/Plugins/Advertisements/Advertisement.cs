@@ -17,23 +17,40 @@ namespace UnityEngine.Advertisements
         public Action<ShowResult> resultCallback { get; set; }
     }
 
+    // Runs answers on the next engine frame unless Drop (a test's Reset) comes first; the store uses it too.
+    internal sealed class NextFrame
+    {
+        private int m_Generation;
+
+        internal void Post(Action answer)
+        {
+            int generation = m_Generation;
+            Host.Post(() =>
+            {
+                if (generation == m_Generation)
+                {
+                    answer();
+                }
+            });
+        }
+
+        internal void Drop() => m_Generation++;
+    }
+
     public static class Advertisement
     {
-        private static int s_Generation;
-
-        public static bool isInitialized { get; private set; }
+        private static readonly NextFrame s_Results = new NextFrame();
+        private static bool s_Initialized;
 
         // Stand-in's own: a test may ask for another result.
         /// <summary>How the next ad shown ends; set back to Finished once an ad has used it.</summary>
         public static ShowResult NextResult { get; set; } = ShowResult.Finished;
 
-        public static void Initialize(string gameId) => Initialize(gameId, false);
-
-        public static void Initialize(string gameId, bool testMode) => isInitialized = true;
+        public static void Initialize(string gameId) => s_Initialized = true;
 
         /// <summary>True once initialized while the internet is reachable, whatever the placement.</summary>
         public static bool IsReady(string placementId) =>
-            isInitialized && Application.internetReachability != NetworkReachability.NotReachable;
+            s_Initialized && Application.internetReachability != NetworkReachability.NotReachable;
 
         public static void Show(string placementId) => Show(placementId, null);
 
@@ -56,27 +73,19 @@ namespace UnityEngine.Advertisements
                 Debug.Log("[UnityAds] Ad not shown (" + placement + "): not ready");
             }
             Action<ShowResult> callback = options?.resultCallback;
-            if (callback == null)
+            if (callback != null)
             {
-                return;
+                s_Results.Post(() => callback(result));
             }
-            int generation = s_Generation;
-            Host.Post(() =>
-            {
-                if (generation == s_Generation)
-                {
-                    callback(result);
-                }
-            });
         }
 
         // Stand-in's own: only a test calls this, to start fresh.
         /// <summary>Not initialized, NextResult back to Finished, and results still on their way dropped.</summary>
         public static void Reset()
         {
-            isInitialized = false;
+            s_Initialized = false;
             NextResult = ShowResult.Finished;
-            s_Generation++;
+            s_Results.Drop();
         }
     }
 }

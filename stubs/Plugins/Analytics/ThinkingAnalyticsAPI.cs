@@ -15,19 +15,11 @@ namespace ThinkingAnalytics
         /// <summary>Stand-in's own: every event tracked since the last Reset, in order.</summary>
         public static IReadOnlyList<TrackedEvent> Events => s_Events;
 
-        /// <summary>Stand-in's own: the app ID given to StartThinkingAnalytics, else null.</summary>
-        public static string AppId { get; private set; }
-
-        /// <summary>Stand-in's own: the server URL given to StartThinkingAnalytics, else null.</summary>
-        public static string ServerUrl { get; private set; }
-
         /// <summary>Stand-in's own: the ID given to Identify, else null.</summary>
         public static string DistinctId { get; private set; }
 
         public static void StartThinkingAnalytics(string appId, string serverUrl)
         {
-            AppId = appId;
-            ServerUrl = serverUrl;
             Debug.Log("[ThinkingAnalytics] start " + appId + " " + serverUrl);
         }
 
@@ -51,12 +43,10 @@ namespace ThinkingAnalytics
         }
 
         // Stand-in's own: only a test calls this, to start fresh.
-        /// <summary>Forgets the events, the app ID, the server URL and the distinct ID.</summary>
+        /// <summary>Forgets the events and the distinct ID.</summary>
         public static void Reset()
         {
             s_Events.Clear();
-            AppId = null;
-            ServerUrl = null;
             DistinctId = null;
         }
     }

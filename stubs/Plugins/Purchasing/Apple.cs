@@ -29,7 +29,7 @@ namespace UnityEngine.Purchasing
         {
             if (callback != null)
             {
-                StandInStore.Post(() => callback(false));
+                StandInStore.Answers.Post(() => callback(false));
             }
         }
 

@@ -72,7 +72,6 @@ namespace UnityEngine.Purchasing
         internal sealed class ProductEntry
         {
             internal string Id;
-            internal ProductType Type;
             internal IDs StoreIds;
 
             /// <summary>The ID given for the store, else the product's own ID.</summary>
@@ -107,7 +106,7 @@ namespace UnityEngine.Purchasing
                 throw new ArgumentException("A product needs an ID.", nameof(id));
             }
             Entries.RemoveAll(e => e.Id == id);
-            Entries.Add(new ProductEntry { Id = id, Type = type, StoreIds = storeIDs });
+            Entries.Add(new ProductEntry { Id = id, StoreIds = storeIDs });
             return this;
         }
 

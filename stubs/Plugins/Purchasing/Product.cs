@@ -12,13 +12,11 @@ namespace UnityEngine.Purchasing
     public enum PurchaseFailureReason
     {
         ExistingPurchasePending,
-        ProductUnavailable,
         PaymentDeclined,
     }
 
     public enum InitializationFailureReason
     {
-        NoProductsAvailable,
     }
 
     public class ProductDefinition

@@ -34,8 +34,7 @@ namespace UnityEngine.Purchasing
 
     public static class UnityPurchasing
     {
-        /// <summary>Answers on the next engine frame: OnInitialized with the builder's products, all for sale
-        /// (OnInitializeFailed(NoProductsAvailable) when the builder has none).</summary>
+        /// <summary>Answers on the next engine frame: OnInitialized with the builder's products, all for sale.</summary>
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
             if (listener == null)
@@ -51,16 +50,10 @@ namespace UnityEngine.Purchasing
             {
                 products.Add(new Product(new ProductDefinition(entry.Id, entry.StoreSpecificId(builder.Module.appStore))));
             }
-            StandInStore.Post(() =>
+            StandInStore.Answers.Post(() =>
             {
-                if (products.Count == 0)
-                {
-                    listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
-                    return;
-                }
                 var extensions = new AppleExtensions();
                 var controller = new StoreController(listener, new ProductCollection(products));
-                StandInStore.Initialized = true;
                 listener.OnInitialized(controller, new ExtensionProvider(extensions));
             });
         }
@@ -69,11 +62,8 @@ namespace UnityEngine.Purchasing
     // Stand-in's own: the store's side of things, which the game never sees.
     public static class StandInStore
     {
+        internal static readonly Advertisements.NextFrame Answers = new Advertisements.NextFrame();
         private static bool s_ApproveNext;
-        private static int s_Generation;
-
-        /// <summary>Stand-in's own: true once a listener has been told OnInitialized (until Reset).</summary>
-        public static bool Initialized { get; internal set; }
 
         // Stand-in's own: only a test calls this; the store otherwise declines every purchase.
         /// <summary>The next purchase the store takes is paid: it reaches ProcessPurchase with a receipt.
@@ -81,13 +71,12 @@ namespace UnityEngine.Purchasing
         public static void ApproveNextPurchase() => s_ApproveNext = true;
 
         // Stand-in's own: only a test calls this, to start fresh.
-        /// <summary>Drops a pending approval and the initialized state; answers still on their way
+        /// <summary>Drops a pending approval; answers still on their way
         /// (initialization, purchases, restores) are dropped too.</summary>
         public static void Reset()
         {
             s_ApproveNext = false;
-            Initialized = false;
-            s_Generation++;
+            Answers.Drop();
         }
 
         internal static bool TakeApproval()
@@ -95,19 +84,6 @@ namespace UnityEngine.Purchasing
             bool approved = s_ApproveNext;
             s_ApproveNext = false;
             return approved;
-        }
-
-        /// <summary>Runs the answer on the next engine frame, unless Reset comes first.</summary>
-        internal static void Post(Action answer)
-        {
-            int generation = s_Generation;
-            Host.Post(() =>
-            {
-                if (generation == s_Generation)
-                {
-                    answer();
-                }
-            });
         }
 
         /// <summary>A Google Play receipt as Unity IAP hands it over: Store, TransactionID and Payload, all strings.</summary>
@@ -153,19 +129,14 @@ namespace UnityEngine.Purchasing
         /// then ProcessPurchase. A second purchase before the first is answered fails with ExistingPurchasePending.</summary>
         public void InitiatePurchase(Product product)
         {
-            if (product == null || !product.availableToPurchase)
-            {
-                StandInStore.Post(() => m_Listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable));
-                return;
-            }
             if (m_PurchaseInFlight)
             {
-                StandInStore.Post(() => m_Listener.OnPurchaseFailed(product, PurchaseFailureReason.ExistingPurchasePending));
+                StandInStore.Answers.Post(() => m_Listener.OnPurchaseFailed(product, PurchaseFailureReason.ExistingPurchasePending));
                 return;
             }
             m_PurchaseInFlight = true;
             bool approved = StandInStore.TakeApproval();
-            StandInStore.Post(() =>
+            StandInStore.Answers.Post(() =>
             {
                 m_PurchaseInFlight = false;
                 if (approved)

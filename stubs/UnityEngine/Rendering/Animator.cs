@@ -8,20 +8,13 @@ namespace UnityEngine
     {
         // The running state of the controller, not serialized: a copy starts afresh, as in Unity.
         private string m_StateName;
-        private int m_Layer = -1;
-        private float m_NormalizedTime = float.NegativeInfinity;
         private readonly HashSet<string> m_Triggers = new HashSet<string>();
         private readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
         private readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
 
-        public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
+        public void Play(string stateName) => m_StateName = stateName;
 
-        public void Play(string stateName, int layer, float normalizedTime)
-        {
-            m_StateName = stateName;
-            m_Layer = layer;
-            m_NormalizedTime = normalizedTime;
-        }
+        public void Play(string stateName, int layer, float normalizedTime) => m_StateName = stateName;
 
         public void SetTrigger(string name) => m_Triggers.Add(name);
 

@@ -1,13 +1,10 @@
-// Unity engine stand-in: the drawing assets as plain data: Material (colour, texture and texture
-// offsets), Texture and Sprite.
+// Unity engine stand-in: the drawing assets as plain data: Material (texture offsets) and Sprite.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class Material : Object
     {
-        [SerializeField] private Color m_Color = Color.white;
-        [SerializeField] private Texture m_MainTexture;
         [SerializeField] private List<string> m_OffsetNames = new List<string>();
         [SerializeField] private List<Vector2> m_Offsets = new List<Vector2>();
 
@@ -17,8 +14,6 @@ namespace UnityEngine
         /// <summary>A copy of the source's properties (used for a renderer's own material).</summary>
         internal Material(Material source)
         {
-            m_Color = source.m_Color;
-            m_MainTexture = source.m_MainTexture;
             m_OffsetNames.AddRange(source.m_OffsetNames);
             m_Offsets.AddRange(source.m_Offsets);
         }
@@ -37,8 +32,6 @@ namespace UnityEngine
             }
         }
     }
-
-    public class Texture : Object { }
 
     public sealed class Sprite : Object
     {

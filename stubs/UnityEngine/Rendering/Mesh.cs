@@ -1,4 +1,4 @@
-// Unity engine stand-in: Mesh (vertices, triangles, colours and uvs, checked as Unity checks them)
+// Unity engine stand-in: Mesh (vertices, triangles and colours, checked as Unity checks them)
 // and MeshFilter, which holds one.
 using System;
 
@@ -9,7 +9,6 @@ namespace UnityEngine
         [SerializeField] private Vector3[] m_Vertices = new Vector3[0];
         [SerializeField] private int[] m_Triangles = new int[0];
         [SerializeField] private Color[] m_Colors = new Color[0];
-        [SerializeField] private Vector2[] m_UV = new Vector2[0];
 
         public Mesh() { }
 
@@ -19,16 +18,14 @@ namespace UnityEngine
             m_Vertices = (Vector3[])source.m_Vertices.Clone();
             m_Triangles = (int[])source.m_Triangles.Clone();
             m_Colors = (Color[])source.m_Colors.Clone();
-            m_UV = (Vector2[])source.m_UV.Clone();
         }
 
         /// <summary>
-        /// Getting returns a copy. Setting fewer vertices than the triangles use is refused; the colours
-        /// and uvs follow a change of the vertex count.
+        /// Setting fewer vertices than the triangles use is refused; the colours follow a change of the
+        /// vertex count.
         /// </summary>
         public Vector3[] vertices
         {
-            get { return (Vector3[])m_Vertices.Clone(); }
             set
             {
                 Vector3[] v = value ?? new Vector3[0];
@@ -44,10 +41,6 @@ namespace UnityEngine
                 {
                     Array.Resize(ref m_Colors, v.Length);
                 }
-                if (m_UV.Length > 0 && m_UV.Length != v.Length)
-                {
-                    Array.Resize(ref m_UV, v.Length);
-                }
                 m_Vertices = (Vector3[])v.Clone();
             }
         }
@@ -55,7 +48,6 @@ namespace UnityEngine
         /// <summary>Null clears them; a count that is not a multiple of 3 or an index past the vertices is refused.</summary>
         public int[] triangles
         {
-            get { return (int[])m_Triangles.Clone(); }
             set
             {
                 int[] t = value ?? new int[0];
@@ -80,7 +72,6 @@ namespace UnityEngine
         /// <summary>Null or empty clears them; otherwise there must be one per vertex.</summary>
         public Color[] colors
         {
-            get { return (Color[])m_Colors.Clone(); }
             set
             {
                 if (SizeFits(value, "colors"))

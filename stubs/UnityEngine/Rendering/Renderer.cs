@@ -40,11 +40,6 @@ namespace UnityEngine
                 }
                 return m_OwnMaterial;
             }
-            set
-            {
-                m_SharedMaterial = value;
-                m_OwnMaterial = value;
-            }
         }
 
         /// <summary>No mesh or sprite size here: a box at the position, as large as the scale.</summary>

@@ -26,21 +26,15 @@ namespace UnityEngine
         {
         }
 
+        // The keys are kept sorted by time.
         public AnimationCurve(params Keyframe[] keys)
         {
-            this.keys = keys;
-        }
-
-        // A copy of the keys, sorted by time. Setting replaces them all.
-        public Keyframe[] keys
-        {
-            get { return (Keyframe[])Sorted().Clone(); }
-            set { m_Keys = SortedCopy(value); }
+            m_Keys = SortedCopy(keys);
         }
 
         public float Evaluate(float time)
         {
-            Keyframe[] k = Sorted();
+            Keyframe[] k = m_Keys;
             if (k.Length == 0)
                 return 0F;
             if (time <= k[0].time)
@@ -62,22 +56,6 @@ namespace UnityEngine
                 }
             }
             return k[last].value;
-        }
-
-        // The keys in time order (keys filled in directly by a loader may not be sorted yet).
-        private Keyframe[] Sorted()
-        {
-            if (m_Keys == null)
-                m_Keys = new Keyframe[0];
-            for (int i = 1; i < m_Keys.Length; i++)
-            {
-                if (m_Keys[i].time < m_Keys[i - 1].time)
-                {
-                    m_Keys = SortedCopy(m_Keys);
-                    break;
-                }
-            }
-            return m_Keys;
         }
 
         // OrderBy is a stable sort: keys at the same time keep their order.

@@ -16,37 +16,26 @@ namespace UnityEngine
         public Vector3 center
         {
             get { return m_Center; }
-            set { m_Center = value; }
         }
 
         public Vector3 size
         {
             get { return m_Extents * 2.0F; }
-            set { m_Extents = value * 0.5F; }
         }
 
         public Vector3 extents
         {
             get { return m_Extents; }
-            set { m_Extents = value; }
         }
 
         public Vector3 min
         {
             get { return center - extents; }
-            set { SetMinMax(value, max); }
         }
 
         public Vector3 max
         {
             get { return center + extents; }
-            set { SetMinMax(min, value); }
-        }
-
-        private void SetMinMax(Vector3 min, Vector3 max)
-        {
-            extents = (max - min) * 0.5F;
-            center = min + extents;
         }
 
         public override string ToString()

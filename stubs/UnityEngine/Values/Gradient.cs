@@ -1,6 +1,5 @@
 // Unity engine stand-in: Gradient, GradientColorKey and GradientAlphaKey, as the engine defines them.
 using System;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -31,48 +30,13 @@ namespace UnityEngine
     [Serializable]
     public class Gradient
     {
-        // A new gradient is opaque white from 0 to 1, as in the engine.
-        [SerializeField]
-        private GradientColorKey[] m_ColorKeys = new GradientColorKey[]
-        {
-            new GradientColorKey(new Color(1F, 1F, 1F, 1F), 0F),
-            new GradientColorKey(new Color(1F, 1F, 1F, 1F), 1F),
-        };
-
-        [SerializeField]
-        private GradientAlphaKey[] m_AlphaKeys = new GradientAlphaKey[]
-        {
-            new GradientAlphaKey(1F, 0F),
-            new GradientAlphaKey(1F, 1F),
-        };
-
-        public Gradient()
-        {
-        }
-
-        // Copies of the keys, sorted by time. Setting replaces them.
-        public GradientColorKey[] colorKeys
-        {
-            get { return SortedColorKeys(m_ColorKeys); }
-            set { m_ColorKeys = SortedColorKeys(value); }
-        }
-
-        public GradientAlphaKey[] alphaKeys
-        {
-            get { return SortedAlphaKeys(m_AlphaKeys); }
-            set { m_AlphaKeys = SortedAlphaKeys(value); }
-        }
+        [SerializeField] private GradientColorKey[] m_ColorKeys;
+        [SerializeField] private GradientAlphaKey[] m_AlphaKeys;
 
         public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys)
         {
-            this.colorKeys = colorKeys;
-            this.alphaKeys = alphaKeys;
+            m_ColorKeys = colorKeys;
+            m_AlphaKeys = alphaKeys;
         }
-
-        private static GradientColorKey[] SortedColorKeys(GradientColorKey[] keys) =>
-            keys == null ? new GradientColorKey[0] : keys.OrderBy(k => k.time).ToArray();
-
-        private static GradientAlphaKey[] SortedAlphaKeys(GradientAlphaKey[] keys) =>
-            keys == null ? new GradientAlphaKey[0] : keys.OrderBy(k => k.time).ToArray();
     }
 }

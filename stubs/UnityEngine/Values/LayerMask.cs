@@ -46,12 +46,9 @@ namespace UnityEngine
         {
             if (string.IsNullOrEmpty(layerName))
                 return -1;
-            lock (s_LayerNames)
-            {
-                for (int i = 0; i < s_LayerNames.Length; i++)
-                    if (s_LayerNames[i] == layerName)
-                        return i;
-            }
+            for (int i = 0; i < s_LayerNames.Length; i++)
+                if (s_LayerNames[i] == layerName)
+                    return i;
             return -1;
         }
 
@@ -62,10 +59,7 @@ namespace UnityEngine
                 throw new ArgumentOutOfRangeException("layer", "Layers are numbered 0 to 31.");
             if (IsBuiltin(layer))
                 throw new ArgumentException("Layer " + layer + " is a built-in layer and keeps its name.", "layer");
-            lock (s_LayerNames)
-            {
-                s_LayerNames[layer] = name ?? "";
-            }
+            s_LayerNames[layer] = name ?? "";
         }
     }
 }

@@ -80,11 +80,7 @@ namespace UnityEngine
             return Euler(euler.x, euler.y, euler.z);
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return MakePositive(ToEulerDegrees(this)); }
-            set { this = Euler(value.x, value.y, value.z); }
-        }
+        public Vector3 eulerAngles { get { return MakePositive(ToEulerDegrees(this)); } }
 
         public static Quaternion LookRotation(Vector3 forward)
         {

@@ -6,24 +6,17 @@ namespace UnityEngine
     public static class Random
     {
         private static System.Random s_Generator = new System.Random(Environment.TickCount);
-        private static readonly object s_Lock = new object();
 
         // Reseeds the generator: the same seed gives the same sequence.
         public static void InitState(int seed)
         {
-            lock (s_Lock)
-            {
-                s_Generator = new System.Random(seed);
-            }
+            s_Generator = new System.Random(seed);
         }
 
         // A float in 0..1, both ends included (2^24 + 1 evenly spaced values).
         private static float NextInclusive01()
         {
-            lock (s_Lock)
-            {
-                return s_Generator.Next(0, (1 << 24) + 1) / (float)(1 << 24);
-            }
+            return s_Generator.Next(0, (1 << 24) + 1) / (float)(1 << 24);
         }
 
         // minInclusive..maxInclusive, both ends included; the bounds may come in either order.
@@ -45,11 +38,7 @@ namespace UnityEngine
             if (minInclusive == maxExclusive)
                 return minInclusive;
             long span = Math.Abs((long)maxExclusive - minInclusive);
-            long r;
-            lock (s_Lock)
-            {
-                r = s_Generator.NextInt64(0, span);
-            }
+            long r = s_Generator.NextInt64(0, span);
             if (minInclusive < maxExclusive)
                 return (int)(minInclusive + r);
             return (int)(minInclusive - r);
