@@ -120,7 +120,7 @@ namespace Example
             GameObject bar = Ui("GoldBar", parent, 0, 8.5f, 4, 1, typeof(CanvasGroup), typeof(AudioSource), typeof(GoldBar));
             ImageObj("GoldIcon", bar.transform, -1.5f, 0, 0.8f, 0.8f);
             Text label = TextLabel("GoldLabel", bar.transform, "", 0.5f);
-            label.gameObject.AddComponent<UpdateGoldWhenChange>().Set("_playerSave", save);
+            label.gameObject.AddComponent<UpdateGoldWhenChange>().Set("_playerSave", save).Set("_onlyIfLower", true);
             return bar.GetComponent<GoldBar>().Set("_playerSave", save).Set("_goldLabel", label)
                 .Set("_canvasGroup", bar.GetComponent<CanvasGroup>()).Set("_audioSource", bar.GetComponent<AudioSource>())
                 .Set("_magicCoinSound", new AudioClip { name = "MagicCoin" }).Set("_shouldShowAndHide", false);

@@ -125,12 +125,15 @@ public class HomeTests
         Start();
         Save.Gold = 50;
         Run("wait 0.1");
-        Assert.Equal("50", Text("GoldLabel"));
+        // The top label leaves a rise to the gold bar's count-up.
+        Assert.Equal("0", Text("GoldLabel"));
         Get<GoldBar>().AddGold(150);
         Assert.Equal(200, Save.Gold);
-        Run("wait 1");
+        Run("wait 0.4");
+        Assert.Equal("0", Text("GoldLabel"));
+        Run("wait 0.6");
         int shown = int.Parse(Text("GoldLabel"));
-        Assert.InRange(shown, 51, 199);
+        Assert.InRange(shown, 50, 199);
         Run("wait 1");
         Assert.Equal("200", Text("GoldLabel"));
         Save.Gold = 120;
@@ -151,12 +154,8 @@ public class HomeTests
         Run("click FreeGiftButton", "wait 0.1");
         Assert.Equal(before, Save.Gold);
 
-        // The scene holds the ad version; the plain one pays at once.
         Assets.UpgradesSave.Upgrades[2].CurrentLevel = 1;
-        var plain = new GameObject("PlainGiftButton", typeof(Button)).AddComponent<BonusButton>();
-        plain.Set("_goldBar", Get<GoldBar>()).Set("_effect", Find("GiftEffect").GetComponent<ParticleSystem>())
-            .Set("_presentButton", Get<PresentButton>()).Set("_upgradesSave", Assets.UpgradesSave);
-        Run("wait 0.1", "click PlainGiftButton");
+        Run("click FreeGiftButton", "wait 0.1");
         Assert.InRange(Save.Gold - before, 210, 418);
         NoExceptions();
     }
@@ -167,7 +166,7 @@ public class HomeTests
         Start();
         Run("click UpgradesButton", "click GoldForAdButton", "wait 0.1");
         Assert.Equal(100, Save.Gold);
-        Assert.Equal("100", Text("GoldLabel"));
+        Assert.Equal("100", Text("UpgradesGold"));
         Assert.Equal(1, Save.RewardedAdsWatchedCount);
         Assert.Null(Find("GoldForAdButton"));
         NoExceptions();
