@@ -133,7 +133,7 @@ public class HomeTests
         Assert.Equal("0", Text("GoldLabel"));
         Run("wait 0.6");
         int shown = int.Parse(Text("GoldLabel"));
-        Assert.InRange(shown, 50, 199);
+        Assert.InRange(shown, 51, 199);
         Run("wait 1");
         Assert.Equal("200", Text("GoldLabel"));
         Save.Gold = 120;
