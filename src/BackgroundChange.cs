@@ -46,7 +46,7 @@ public class BackgroundChange : MonoBehaviour
 
         // Set before the fade-out, when the new environment is already active.
         IsChangeDone = true;
-        for (int i = 95; i >= 0; i -= 10)
+        for (int i = 90; i >= 0; i -= 10)
         {
             yield return new WaitForSeconds(0.05f);
             _canvasGroup.alpha = i / 100f;

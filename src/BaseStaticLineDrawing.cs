@@ -17,8 +17,12 @@ public abstract class BaseStaticLineDrawing : MonoBehaviour, IStaticLineDrawing
         _drawnPoints.Clear();
         ClearDrawnPoints();
 
-        // Null when no matching point exists, which makes DrawPoint receive null.
+        // Null when no matching point exists; nothing is drawn then.
         Point startPoint = TakeStartPoint();
+        if (startPoint == null)
+        {
+            return;
+        }
 
         Point drawingPoint = startPoint;
         do

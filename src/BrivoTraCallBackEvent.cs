@@ -216,7 +216,7 @@ public class BrivoTraCallBackEvent : MonoBehaviour
                 //default: 通过激活入口拉取，系统自动播放
                 if (onRewardedAdOpened != null && onAdWallOpened == null)
                 {
-                    Report.ReportManager.TGA.ReportVideoPlayStart("result", "synative");
+                    Report.ReportManager.TGA.ReportVideoPlayStart("default", "synative");
                 }
                 //result: 通过奖励出口拉取商店图，唤起广告墙，点击广告墙item弹出
                 else if (onRewardedAdOpened != null && onAdWallClosed != null)

@@ -44,7 +44,7 @@ public class BuyMagicalBuff : MonoBehaviour {
             return;
         }
 
-        Report.ReportManager.TGA.ReportBuyBuffBtnShow("home");
+        Report.ReportManager.TGA.ReportBuyBuffBtnShow(_pageType == 1 ? "home" : "battle");
         _button.onClick.AddListener(OnBuffBoughtClick);
     }
 

@@ -33,12 +33,18 @@ public class GoldBar : MonoBehaviour
     [SerializeField]
     private bool _shouldShowAndHide = true;
 
+    private Coroutine _addGoldCoroutine;
+
     public void AddGold(int amount)
     {
         // The saved total is raised at once, so the count-up animation only displays it; the save
-        // never waits on the animation.
+        // never waits on the animation. A count-up still running is stopped for the new one.
         _playerSave.Gold += amount;
-        StartCoroutine(AddGoldPartialy(amount));
+        if (_addGoldCoroutine != null)
+        {
+            StopCoroutine(_addGoldCoroutine);
+        }
+        _addGoldCoroutine = StartCoroutine(AddGoldPartialy(amount));
     }
 
     public void AddXP(float xp)

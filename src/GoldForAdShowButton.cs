@@ -32,14 +32,15 @@ public class GoldForAdShowButton : MonoBehaviour
     }
 
     /// <summary>
-    /// Gold and the watched count are granted only when the ad finishes; skipped or failed ads give
-    /// nothing, and the button hides after one reward.
+    /// Gold and the watched count are granted only when the ad finishes, and the gold bar shows the
+    /// new total; skipped or failed ads give nothing, and the button hides after one reward.
     /// </summary>
     void AddGoldForSuccess(ShowResult showResult)
     {
         if(showResult == ShowResult.Finished)
         {
             _playerSave.Gold += _goldCount;
+            FindObjectOfType<GoldBar>().UpdateGoldLabel();
             _playerSave.RewardedAdsWatchedCount++;
             gameObject.SetActive(false);
         }

@@ -11,11 +11,11 @@ public class LocalizationOptions : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         _dropOption = GetComponent<Dropdown>();
-        // The listener is added before the value is set, so setting it to 1 runs OnOptionsChanged
-        // and applies Simplified Chinese on every start; when the value is already 1, no event
-        // fires.
+        // The listener is added before the value is set, so the dropdown shows the saved choice and
+        // applies it again; with no saved choice it sets 1, Simplified Chinese. An unchanged value
+        // fires no event.
         _dropOption.onValueChanged.AddListener(OnOptionsChanged);
-        _dropOption.value = 1;
+        _dropOption.value = PlayerSave.GetInstance().LocationID < 0 ? 1 : PlayerSave.GetInstance().LocationID;
     }
 	
 	// Update is called once per frame

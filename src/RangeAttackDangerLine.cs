@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -12,8 +13,8 @@ public class RangeAttackDangerLine : MonoBehaviour
     [SerializeField] private float _updateDelay = 0.1f;
 
     /// <summary>
-    /// The front is treated as the nearest bullet. BulletDied drops the front, so this holds only
-    /// while bullets die in creation order.
+    /// The front, the oldest bullet, is treated as the nearest. BulletDied drops whichever bullet
+    /// died.
     /// </summary>
     private Queue<Bullet> _bullets = new Queue<Bullet>();
     private float _heroStayPositionX;
@@ -28,6 +29,11 @@ public class RangeAttackDangerLine : MonoBehaviour
         StartCoroutine(StartLineUpdating());
     }
 
+    void OnDisable()
+    {
+        _enemyRangeAttackManager.RangeAttackCreated -= RangeAttackCreated;
+    }
+
     private void RangeAttackCreated(object sender, BulletArgs e)
     {
         _bullets.Enqueue(e.Bullet);
@@ -37,7 +43,7 @@ public class RangeAttackDangerLine : MonoBehaviour
     private void BulletDied(object sender, EventArgs e)
     {
         ((Component)sender).GetComponent<IDying>().Died -= BulletDied;
-        _bullets.Dequeue();
+        _bullets = new Queue<Bullet>(_bullets.Where(bullet => bullet.gameObject != ((Component)sender).gameObject));
     }
 
     private IEnumerator StartLineUpdating()

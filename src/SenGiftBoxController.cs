@@ -21,8 +21,13 @@ public class SenGiftBoxController : MonoBehaviour
     {
         senSDKManager = GameObject.Find("SenSDKEventPrefab").GetComponent<SenSDKManager>();
         _PresentButton.gameObject.SetActive(SenUpdateAds.giftBoxActive);
-        // Rewards arrive through this static delegate from BrivoTraCallBackEvent.
+        // Rewards arrive through this static delegate from BrivoTraCallBackEvent until OnDestroy.
         BrivoTraCallBackEvent.onSenRewarded += AddCoins;
+    }
+
+    void OnDestroy()
+    {
+        BrivoTraCallBackEvent.onSenRewarded -= AddCoins;
     }
 
     void Update()

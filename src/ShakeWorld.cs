@@ -58,9 +58,9 @@ public class ShakeWorld : MonoBehaviour
     {
         if (_isShaking)
         {
-            // Offset lies within a radius scaled by _shakeAmount; z is dropped by the Vector2
-            // cast.
-            transform.localPosition = (Vector2)(originalPos + Random.insideUnitSphere) * _shakeAmount;
+            // Offset from the original position lies within a radius of _shakeAmount; z is dropped
+            // by the Vector2 cast.
+            transform.localPosition = (Vector2)(originalPos + Random.insideUnitSphere * _shakeAmount);
         }
     }
 }

@@ -37,17 +37,21 @@ public class ShapePanel : MonoBehaviour {
     }
 
     /// <summary>
-    /// The animator is paused and the rotation reset so the new points are laid out under an
-    /// unrotated parent. The animator is enabled again afterwards.
+    /// The animator, when there is one, is paused and the rotation reset so the new points are laid
+    /// out under an unrotated parent. The animator is enabled again afterwards.
     /// </summary>
     public void IncreasePointsCount() {
-        this._animator.enabled = false;
-        this._animator.transform.rotation = Quaternion.identity;
+        if (this._animator != null) {
+            this._animator.enabled = false;
+            this._animator.transform.rotation = Quaternion.identity;
+        }
 
         this._pointCreator.PointsCount++;
         this._pointCreator.CreatePoints();
 
-        this._animator.enabled = true;
+        if (this._animator != null) {
+            this._animator.enabled = true;
+        }
     }
 
     public void CreateShape(bool withAnimation = true) {

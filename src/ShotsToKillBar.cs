@@ -100,9 +100,9 @@ public class ShotsToKillBar : MonoBehaviour
 
         _bossHp = Level.Instance.StageManager.BossInstance.GetComponent<BossFakeHP>();
         _heroDamage = _heroStatsManager.GetStat(StatType.Damage, _heroStatsManager.GetComponent<Hero>().RegularSpell.SpellStats);
-        // Ceiling division: hits needed = ceil(life / damage), e.g. life 25, damage 10 gives (25 +
-        // 9) / 10 = 3.
-        _attacksCount = (int)((_bossHp.CurrentFakeLife + _heroDamage - 1) / _heroDamage);
+        // Hits needed = ceil(life / damage), e.g. life 25, damage 10 gives 3; at most one marker
+        // each.
+        _attacksCount = Mathf.Min(Mathf.CeilToInt(_bossHp.CurrentFakeLife / _heroDamage), _maxAttackCount);
 
         ResetAttacks(_attacksCount);
     }
@@ -121,7 +121,7 @@ public class ShotsToKillBar : MonoBehaviour
 
         // Finished attacks = hits counted at stage start minus hits still needed, e.g. 3 - 1 = 2
         // markers coloured as done.
-        int attacksRest = _attacksCount - Mathf.Clamp((int)((_bossHp.CurrentFakeLife + _heroDamage - 1) / _heroDamage), 0, _maxAttackCount);
+        int attacksRest = _attacksCount - Mathf.Clamp(Mathf.CeilToInt(_bossHp.CurrentFakeLife / _heroDamage), 0, _maxAttackCount);
 
         for (int i = 0; i < attacksRest; i++)
         {

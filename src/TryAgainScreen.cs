@@ -131,7 +131,7 @@ public class TryAgainScreen : MonoBehaviour
             GameObject.Find("SenSDKEventPrefab").GetComponent<SenSDKManager>().ShowSenRewardedAds();
             _isAdStarted = true;
             // Code 2 checks the first provider's reward callback and code 1 checks the second's,
-            // after a short delay.
+            // once the ad's outcome is in.
             StartCoroutine(RestartGame(2));
         }
         else if ((Application.internetReachability != NetworkReachability.NotReachable) && _adManager.ShowRewardedVIdeoAd(HandleAdShowResult))
@@ -163,8 +163,14 @@ public class TryAgainScreen : MonoBehaviour
 
     IEnumerator RestartGame(int code)
     {
-        // Waits 0.5 s and then checks once whether a reward callback is set; if none is set by
-        // then, the run ends as if cancelled.
+        // Waits until the first provider's ad closes or fails to show (code 2), or the second's
+        // reward check answers (code 1), then 0.5 s more, and checks once whether a reward callback
+        // is set; if none is set by then, the run ends as if cancelled.
+        var callbacks = GameObject.Find("SenSDKEventPrefab").GetComponent<BrivoTraCallBackEvent>();
+        yield return new WaitUntil(() => code == 2
+            ? callbacks.OnRewardedAdClosed != null || callbacks.OnRewardedAdShowFailed != null
+            : callbacks.UserRewardVerified != null || callbacks.UserRewardRejected != null || callbacks.UserOverQuota != null
+                || callbacks.ValidationRequestFailed != null || callbacks.UserDeclinedToViewAd != null);
         yield return new WaitForSeconds(0.5f);
         if (code == 2) {
             if (GameObject.Find("SenSDKEventPrefab").GetComponent<BrivoTraCallBackEvent>().OnRewardedAdRewarded != null) {

@@ -79,7 +79,7 @@ public class WaitGiftPanenManager : MonoBehaviour
 		// flag.
 		if (isDidPreload == false)
 		{
-			_waitIcon.transform.rotation = new Quaternion(0,0,0,0);
+			_waitIcon.transform.rotation = Quaternion.identity;
 			// The timeout is measured in seconds: about five seconds of fixed steps before no-ads
 			// appears.
 			waitTime = 5;

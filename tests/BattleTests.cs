@@ -84,6 +84,14 @@ public class BattleTests
         Assert.Contains(Object.FindObjectsOfType<Image>(), i => i.name == "LifeFill" && i.fillAmount < 1);
         Assert.Equal(1, Find("ShotsToKill").GetComponentsInChildren<Image>().Count(i => i.color == Color.gray));
         Assert.NotEqual(before, shape.Points.Select(p => p.ConnectedPoints.Count).ToArray());
+
+        // A boss that takes more hits than there are markers shows all ten, none done after one hit.
+        Player.GetComponent<StatsManager>().LocalStats.AddStat(Build.StatOf(StatType.Damage, -0.9f, StatModType.Percent));
+        Boss.GetComponent<IDamageable>().MakeDamage(100);
+        FinishStage();
+        PlaySign();
+        Run("wait 0.1");
+        Assert.Equal(10, Find("ShotsToKill").GetComponentsInChildren<Image>().Count(i => i.color == Color.red));
         NoExceptions();
     }
 
@@ -111,6 +119,13 @@ public class BattleTests
         Swipe(outside.Position);
         Assert.NotEqual(Vector3.zero, Find("WorldRoot").transform.localPosition);
         Assert.Equal(1, Get<ActionCharge>().PureCharge);
+
+        // Away from the origin, the shake stays around the place it started from.
+        var moved = new GameObject("Moved");
+        moved.transform.localPosition = new Vector3(3, 2, 0);
+        moved.AddComponent<ShakeWorld>().Shake();
+        Run("wait 0.1");
+        Assert.True(((Vector2)moved.transform.localPosition - new Vector2(3, 2)).magnitude <= 0.3f);
         NoExceptions();
     }
 
@@ -168,6 +183,17 @@ public class BattleTests
         Run("wait 3");
         Assert.Equal(life, Player.GetComponent<ILife>().CurrentLife);
         Assert.Equal(1, Time.timeScale);
+
+        // The danger line follows the oldest shot in flight, also when a later one dies first.
+        var attacks = Get<EnemyRangeAttackManager>();
+        Bullet older = attacks.CreateAttack();
+        Run("wait 0.2");
+        attacks.CreateAttack().GetComponent<IDying>().Die();
+        Run("wait 0.2");
+        float fill = Find("RangeDanger").GetComponent<Image>().fillAmount;
+        Run("wait 0.2");
+        Assert.NotNull(older);
+        Assert.True(Find("RangeDanger").GetComponent<Image>().fillAmount < fill);
         NoExceptions();
     }
 

@@ -199,6 +199,10 @@ public class HomeTests
         int prepared = Events("videosource_preload").Count;
         Run("wait 121");
         Assert.True(Events("videosource_preload").Count > prepared);
+
+        // Leaving the menu lets go of its gift box.
+        EnterBattle();
+        Assert.Null(BrivoTraCallBackEvent.onSenRewarded);
         NoExceptions();
     }
     [Fact]

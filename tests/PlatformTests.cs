@@ -27,6 +27,8 @@ public class PlatformTests
         Native("onStillInProgressAfter15Secs", "{}");
         Assert.Equal(3, callbacks.ConfigSuccess);
         Native("onInitSuccess", "{}");
+        Native("onRewardedAdOpened", "{}");
+        Assert.Equal("default", Events("videoplay_start").Single().Properties["page_type"]);
 
         Native("onRewardedAdRewarded", "{\"placementId\":\"p\",\"amount\":\"40\",\"unit\":\"coin\"}");
         Native("onRewardedAdRewarded", "{\"placementId\":\"p\",\"amount\":\"7\",\"unit\":\"gem\"}");

@@ -13,6 +13,8 @@ namespace UnityEngine
 
         public static int Min(int a, int b) { return a < b ? a : b; }
 
+        public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
+
         public static float Max(float a, float b) { return a > b ? a : b; }
 
         public static float Clamp(float value, float min, float max)
