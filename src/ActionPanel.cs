@@ -133,8 +133,8 @@ public class ActionPanel : MonoBehaviour
         {
             // z of 10 is the distance in front of the camera at which the screen point is
             // projected.
-            Vector3 mousepos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10);
-            Vector2 mouseWorldPoint = Camera.main.ScreenToWorldPoint(mousepos);
+            Vector3 mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10);
+            Vector2 mouseWorldPoint = Camera.main.ScreenToWorldPoint(mousePos);
             DynamicPointConnector.TryConnect(mouseWorldPoint);
 
             _dynamicLineDrawing.Draw(mouseWorldPoint);

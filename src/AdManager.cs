@@ -20,7 +20,7 @@ public class AdManager : MonoBehaviour
     /// True when an ad was shown; the callback gets its result. False, without a callback, when no
     /// ad is ready.
     /// </summary>
-    public bool ShowRewardedVIdeoAd(Action<ShowResult> callback)
+    public bool ShowRewardedVideoAd(Action<ShowResult> callback)
     {
         if (!Advertisement.IsReady(RewardedVideoPlacement))
         {

@@ -28,10 +28,10 @@ public class AnimatedPointCreator : PointCreator {
         int count = this._oldPoints.Length;
 
         var oldPositions = new Vector2[count];
-        var newPositions = new RectTransform[count];
+        var newTransforms = new RectTransform[count];
         for (int i = 0; i < count; i++) {
             oldPositions[i] = this._oldPoints[i].anchoredPosition;
-            newPositions[i] = this.Points[i].GetComponent<RectTransform>();
+            newTransforms[i] = this.Points[i].GetComponent<RectTransform>();
         }
 
         // Each step waits 0.01 s, so a _creationTime of 1 gives 100 steps. Below 0.01 there are
@@ -39,7 +39,7 @@ public class AnimatedPointCreator : PointCreator {
         int iterationsCount = (int)(100f * this._creationTime);
         for (int i = 1; i <= iterationsCount; i++) {
             for (int j = 0; j < count; j++) {
-                Vector2 position = Vector2.Lerp(oldPositions[j], newPositions[j].anchoredPosition, (float)i / iterationsCount);
+                Vector2 position = Vector2.Lerp(oldPositions[j], newTransforms[j].anchoredPosition, (float)i / iterationsCount);
                 this._oldPoints[j].anchoredPosition = position;
             }
 

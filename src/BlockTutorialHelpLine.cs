@@ -41,9 +41,9 @@ public class BlockTutorialHelpLine : MonoBehaviour
         _lineRenderer.SetPosition(1, pointerPos);
         _pointer.transform.position = pointerPos;
 
-        Vector2 directionRelativeToPlayer = (_bullet.transform.position - _lineRenderer.GetPosition(0)).normalized;
+        Vector2 directionToBullet = (_bullet.transform.position - _lineRenderer.GetPosition(0)).normalized;
         // The pitch angle of the look rotation is reused as the 2D Z rotation to aim the pointer
         // at the bullet.
-        _pointer.transform.rotation = Quaternion.Euler(0, 0, Quaternion.LookRotation(directionRelativeToPlayer).eulerAngles.x);
+        _pointer.transform.rotation = Quaternion.Euler(0, 0, Quaternion.LookRotation(directionToBullet).eulerAngles.x);
     }
 }

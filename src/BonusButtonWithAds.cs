@@ -10,9 +10,9 @@ public class BonusButtonWithAds : BonusButton {
     {
         // The ad and the reward only happen when ConfigSuccess is neither 0 nor 4; otherwise the
         // click does nothing.
-        if (BrivoTraCallBackEvent.instante.ConfigSuccess != 4 && BrivoTraCallBackEvent.instante.ConfigSuccess != 0)
+        if (BrivoTraCallBackEvent.instance.ConfigSuccess != 4 && BrivoTraCallBackEvent.instance.ConfigSuccess != 0)
         {
-            _adManager.ShowRewardedVIdeoAd(HandleAdShowResult);
+            _adManager.ShowRewardedVideoAd(HandleAdShowResult);
         }
     }
 

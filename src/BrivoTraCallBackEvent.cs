@@ -256,7 +256,7 @@ public class BrivoTraCallBackEvent : MonoBehaviour
                 onRewardedAdRewarded = JsonUtility.FromJson<SenCallbackEvent.OnRewardedAdRewarded>(jsonStr);
                 // Play success is reported only in the "Level" scene. The reward is still
                 // forwarded in every scene.
-                if (gameObject.GetComponent<SenUpdateAds>().GetScenceName() == "Level")
+                if (gameObject.GetComponent<SenUpdateAds>().GetSceneName() == "Level")
                 {
                     Report.ReportManager.TGA.ReportVideoPlaySuccess("battle", "synative");
                 }
@@ -383,7 +383,7 @@ public class BrivoTraCallBackEvent : MonoBehaviour
                 break;
         }
     }
-    public delegate void InterstitialAdsAvailability(bool AdsAvailability);
+    public delegate void InterstitialAdsAvailability(bool isAvailable);
     public delegate void OnSenRewarded(SenCallbackEvent.OnRewardedAdRewarded onRewardedAdRewarded);
     /// <summary>
     /// Sets the success code two seconds after being started as a coroutine. WaitForSeconds follows
@@ -412,11 +412,11 @@ public class BrivoTraCallBackEvent : MonoBehaviour
 
     /// <summary>
     /// The object survives scene loads, so callbacks keep reaching it and the stored state
-    /// persists. The most recent Awake owns instante.
+    /// persists. The most recent Awake owns instance.
     /// </summary>
     void Awake()
     {
-        instante = this;
+        instance = this;
         DontDestroyOnLoad(this.gameObject);
     }
 
@@ -447,5 +447,5 @@ public class BrivoTraCallBackEvent : MonoBehaviour
     /// <summary>
     /// Stays null until Awake runs. SenGiftBoxController reads it without a null check.
     /// </summary>
-    static public BrivoTraCallBackEvent instante = null;
+    static public BrivoTraCallBackEvent instance = null;
 }

@@ -72,10 +72,10 @@ public class CreateViewHeroForEndScreen : MonoBehaviour
 
         // Sorting order is raised and the layer replaced on every sprite and particle renderer so
         // the copy draws above the end screen UI; relative order inside the hero is kept.
-        foreach (var additionalRenderer in heroView.GetComponentsInChildren<SpriteRenderer>())
+        foreach (var spriteRenderer in heroView.GetComponentsInChildren<SpriteRenderer>())
         {
-            additionalRenderer.sortingOrder += _sortOrderAddition;
-            additionalRenderer.sortingLayerName = _sortingLayerName;
+            spriteRenderer.sortingOrder += _sortOrderAddition;
+            spriteRenderer.sortingLayerName = _sortingLayerName;
         }
         foreach (var ps in heroView.GetComponentsInChildren<ParticleSystem>())
         {

@@ -30,8 +30,8 @@ public class DynamicPointConnector : MonoBehaviour, IDynamicPointConnector
                 // Touching an already-linked neighbour or the same point again ends this check
                 // without connecting.
                 bool contains = point.Contains(_lastSwipedPoint);
-                bool lastPoint = _lastSwipedPoint != null && _lastSwipedPoint == point;
-                if (contains || lastPoint)
+                bool isLastPoint = _lastSwipedPoint != null && _lastSwipedPoint == point;
+                if (contains || isLastPoint)
                 {
                     break;
                 }

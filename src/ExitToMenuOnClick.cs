@@ -20,8 +20,8 @@ public class ExitToMenuOnClick : MonoBehaviour
     private void ExitToMenu()
     {
         // Throws if no object with this name exists in the scene.
-        var senEvenet = GameObject.Find("SenSDKEventPrefab");         //跳转到MenuScene之前，销毁playicon     
-        senEvenet.GetComponent<SenSDKManager>().ClosePlayicon(false);
+        var senEvent = GameObject.Find("SenSDKEventPrefab");         //跳转到MenuScene之前，销毁playicon     
+        senEvent.GetComponent<SenSDKManager>().ClosePlayicon(false);
         Time.timeScale = 1.0f;
         SceneManager.LoadScene(_sceneName);
     }

@@ -7,12 +7,12 @@ using UnityEngine;
 [RequireComponent(typeof(ILife))]
 public class FinishStageWhenDied : MonoBehaviour
 {
-    private IDying _life;
+    private IDying _dying;
 
     private void Awake()
     {
-        _life = GetComponent<IDying>();
-        _life.Died += OnDied;
+        _dying = GetComponent<IDying>();
+        _dying.Died += OnDied;
     }
 
     /// <summary>
@@ -20,7 +20,7 @@ public class FinishStageWhenDied : MonoBehaviour
     /// </summary>
     private void OnDied(object sender, EventArgs e)
     {
-        _life.Died -= OnDied;
+        _dying.Died -= OnDied;
         FindObjectOfType<Level>().FinishStage();
     }
 }

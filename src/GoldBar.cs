@@ -44,7 +44,7 @@ public class GoldBar : MonoBehaviour
         {
             StopCoroutine(_addGoldCoroutine);
         }
-        _addGoldCoroutine = StartCoroutine(AddGoldPartialy(amount));
+        _addGoldCoroutine = StartCoroutine(AddGoldPartially(amount));
     }
 
     public void AddXP(float xp)
@@ -62,7 +62,7 @@ public class GoldBar : MonoBehaviour
         UpdateGoldLabel();        
     }
 
-    private IEnumerator AddGoldPartialy(int amount)
+    private IEnumerator AddGoldPartially(int amount)
     {
         if (_shouldShowAndHide)
         {

@@ -24,9 +24,9 @@ public class GoldForAdShowButton : MonoBehaviour
         
         // The ad is offered only when ConfigSuccess is neither 4 nor 0; otherwise the click does
         // nothing.
-        if (BrivoTraCallBackEvent.instante.ConfigSuccess != 4 && BrivoTraCallBackEvent.instante.ConfigSuccess != 0)
+        if (BrivoTraCallBackEvent.instance.ConfigSuccess != 4 && BrivoTraCallBackEvent.instance.ConfigSuccess != 0)
         {
-            _adManager.ShowRewardedVIdeoAd(AddGoldForSuccess);
+            _adManager.ShowRewardedVideoAd(AddGoldForSuccess);
         }
         
     }

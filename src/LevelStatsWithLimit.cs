@@ -22,14 +22,14 @@ public class LevelStatsWithLimit : LevelStats
         // clamping them writes into that list.
         foreach (var stat in stats)
         {
-            foreach (var maxValues in _maxStatsValues)
+            foreach (var maxStat in _maxStatsValues)
             {
                 // If several max entries match, each is applied in turn, so the smallest one wins.
-                if (stat.StatType == maxValues.StatType && stat.StatModType == maxValues.StatModType)
+                if (stat.StatType == maxStat.StatType && stat.StatModType == maxStat.StatModType)
                 {
-                    if (stat.Value > maxValues.Value)
+                    if (stat.Value > maxStat.Value)
                     {
-                        stat.Value = maxValues.Value;
+                        stat.Value = maxStat.Value;
                     }
                 }
             }

@@ -45,12 +45,12 @@ public class LocalizationMenuList : MonoBehaviour
     /// Re-highlights the chosen item, closes the list, switches language and saves the index. Names
     /// outside 0 to 3 leave the language unchanged but are still saved.
     /// </summary>
-    public void OnSelectMenuClick(GameObject gameObject)
+    public void OnSelectMenuClick(GameObject selectedItem)
     {
-        Debug.Log("OnSelectMenuClick_____" + gameObject.name);
+        Debug.Log("OnSelectMenuClick_____" + selectedItem.name);
         foreach (Button btn in _menuItems)
         {
-            if (btn.gameObject == gameObject)
+            if (btn.gameObject == selectedItem)
             {
                 btn.GetComponent<Text>().text = "<color=#4df351>" + localizationList[int.Parse(btn.gameObject.name)] + "</color>";
             }
@@ -64,25 +64,25 @@ public class LocalizationMenuList : MonoBehaviour
         // Resetting the toggle fires OnToggleClick, which also hides the list.
         toggle.isOn = false;
 
-        int curretLocation = int.Parse(gameObject.name);
-        if (curretLocation == 0)
+        int currentLocation = int.Parse(selectedItem.name);
+        if (currentLocation == 0)
         {
             Localization.ManualSetLanguage(SystemLanguage.English);
         }
-        else if (curretLocation == 1)
+        else if (currentLocation == 1)
         {
             Localization.ManualSetLanguage(SystemLanguage.ChineseSimplified);
         }
-        else if (curretLocation == 2)
+        else if (currentLocation == 2)
         {
             Localization.ManualSetLanguage(SystemLanguage.ChineseTraditional);
         }
-        else if (curretLocation == 3)
+        else if (currentLocation == 3)
         {
             Localization.ManualSetLanguage(SystemLanguage.Russian);
         }
 
-        PlayerSave.GetInstance().LocationID = curretLocation;
+        PlayerSave.GetInstance().LocationID = currentLocation;
 
     }
 

@@ -7,25 +7,25 @@ using UnityEngine.UI;
 /// </summary>
 public class LocalizationOptions : MonoBehaviour {
 
-    private Dropdown _dropOption;
+    private Dropdown _dropdown;
 	// Use this for initialization
 	void Start () {
-        _dropOption = GetComponent<Dropdown>();
+        _dropdown = GetComponent<Dropdown>();
         // The listener is added before the value is set, so the dropdown shows the saved choice and
         // applies it again; with no saved choice it sets 1, Simplified Chinese. An unchanged value
         // fires no event.
-        _dropOption.onValueChanged.AddListener(OnOptionsChanged);
-        _dropOption.value = PlayerSave.GetInstance().LocationID < 0 ? 1 : PlayerSave.GetInstance().LocationID;
+        _dropdown.onValueChanged.AddListener(OnOptionsChanged);
+        _dropdown.value = PlayerSave.GetInstance().LocationID < 0 ? 1 : PlayerSave.GetInstance().LocationID;
     }
 	
 	// Update is called once per frame
 	void Update () {
         // The opened dropdown list spawns its own Canvas child, so each frame its sorting layer is
         // forced to "UI" to keep it drawn above the scene.
-        Canvas i = GetComponentInChildren<Canvas>();
-        if (i != null && i.sortingLayerName != "UI")
+        Canvas canvas = GetComponentInChildren<Canvas>();
+        if (canvas != null && canvas.sortingLayerName != "UI")
         {
-            i.sortingLayerName = "UI";
+            canvas.sortingLayerName = "UI";
         }
     }
 

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class MagicBuffDescriptionPanel : MonoBehaviour
 {
-    private const string ProvicyUrl = "http://content.example/smagic/privacy.html";
+    private const string PrivacyUrl = "http://content.example/smagic/privacy.html";
     private const string ENG_Url = "http://content.example/smagic/itemsen.html";
     private const string Zh_CN_Url = "http://content.example/smagic/itemscn.html";
     private const string ZH_TW_Url = "http://content.example/smagic/itemstw.html";
@@ -16,7 +16,7 @@ public class MagicBuffDescriptionPanel : MonoBehaviour
     /// </summary>
     public void STBtnClick()
     {
-        string _Url = ENG_Url;
+        string url = ENG_Url;
         int language = 0;  //0:eng，1:中文简体，2:中文繁体,3:俄文
         PlayerSave playerSave = PlayerSave.GetInstance();
 
@@ -30,29 +30,29 @@ public class MagicBuffDescriptionPanel : MonoBehaviour
 
         if (language == 0)
         {
-            _Url = ENG_Url;
+            url = ENG_Url;
         }
         else if (language == 1)
         {
-            _Url = Zh_CN_Url;
+            url = Zh_CN_Url;
         }
         else if (language == 2)
         {
-            _Url = ZH_TW_Url;
+            url = ZH_TW_Url;
         }
         else if (language == 3)
         {
-            _Url = RU_Url;
+            url = RU_Url;
         }
 
-        Debug.Log("______STUrl = " + _Url);
+        Debug.Log("______STUrl = " + url);
         string title = Localization.GetText("STbtn_text");
-        CommonTools.LinkToUrl(_Url,title);
+        CommonTools.LinkToUrl(url,title);
     }
 
     public void PPBtnClick()
     {
-        CommonTools.LinkToUrl(ProvicyUrl, Localization.GetText("PPbtn_text"));
+        CommonTools.LinkToUrl(PrivacyUrl, Localization.GetText("PPbtn_text"));
     }
 
     /// <summary>

@@ -58,15 +58,15 @@ public class Parallax : MonoBehaviour {
 
     private void Start()
     {
-        var newobjects = new List<Renderer>();
+        var childRenderers = new List<Renderer>();
 
         for (int i = 0; i < this.transform.childCount; i++)
         {
-            newobjects.Add(this.transform.GetChild(i).GetComponent<Renderer>());
+            childRenderers.Add(this.transform.GetChild(i).GetComponent<Renderer>());
         }
         // Objects are queued left to right by their right edge, so _lastObject ends up as the
         // rightmost.
-        foreach (var obj in newobjects.OrderBy(c => c.bounds.max.x))
+        foreach (var obj in childRenderers.OrderBy(c => c.bounds.max.x))
         {
             this._objects.Enqueue(obj);
             this._lastObject = obj;

@@ -27,7 +27,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
     private static readonly string BuyMagicBuffId_AppStore = "1001";
 
 
-    const string SanBoxReceiptURL = "https://sandbox.itunes.apple.com/verifyReceipt";
+    const string SandboxReceiptURL = "https://sandbox.itunes.apple.com/verifyReceipt";
     const string ProductReceiptURL = "https://buy.itunes.apple.com/verifyReceipt";
 
     private const string publicKey = "";                              //google play public key
@@ -273,9 +273,9 @@ public class Purchaser : MonoBehaviour, IStoreListener
     {
         try
         {
-            ConfigurationBuilder builder1 = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance(), new IPurchasingModule[] { });
+            ConfigurationBuilder builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance(), new IPurchasingModule[] { });
 
-            var appleConfig = builder1.Configure<IAppleConfiguration>();
+            var appleConfig = builder.Configure<IAppleConfiguration>();
 
             if (appleConfig == null)
             {
@@ -310,12 +310,12 @@ public class Purchaser : MonoBehaviour, IStoreListener
                 if (receipt.productType == (int)AppleStoreProductType.AutoRenewingSubscription)
                 {
                     Debug.Log("sub productid = " + receipt.productID);
-                    DateTime dtt = receipt.subscriptionExpirationDate;
-                    Debug.Log("sub ExpirationDate = " + dtt.ToString());
+                    DateTime expirationDate = receipt.subscriptionExpirationDate;
+                    Debug.Log("sub ExpirationDate = " + expirationDate.ToString());
 
                     DateTime dateTime = DateTime.Now.ToUniversalTime();
 
-                    if (DateTime.Compare(dateTime, dtt) < 0)
+                    if (DateTime.Compare(dateTime, expirationDate) < 0)
                     {
                         Debug.Log("subscribe________ is active");
                         CheckSubscribeOK();
@@ -396,11 +396,11 @@ public class Purchaser : MonoBehaviour, IStoreListener
             Debug.Log("IAP___AppleStore___transactinoReceipt = " + transactionReceipt);
         }
 
-        HandlerProductPurchaseResult(args.purchasedProduct.definition.id);
+        HandleProductPurchaseResult(args.purchasedProduct.definition.id);
         return PurchaseProcessingResult.Complete;
     }
 
-    private void HandlerProductPurchaseResult(string productId)
+    private void HandleProductPurchaseResult(string productId)
     {
         if (string.Equals(productId, AdsOffId, StringComparison.Ordinal))
         {
@@ -499,12 +499,12 @@ public class Purchaser : MonoBehaviour, IStoreListener
             // 0 is success
             if (resultCode == 0)
             {
-                HandlerProductPurchaseResult(productID);
+                HandleProductPurchaseResult(productID);
             }
             // 21007 is sandbox
             else if (resultCode == 21007)
             {
-                StartCoroutine(PostReceipt(SanBoxReceiptURL, productID, purchaseToken));
+                StartCoroutine(PostReceipt(SandboxReceiptURL, productID, purchaseToken));
             }
 
         }

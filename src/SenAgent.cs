@@ -125,9 +125,9 @@ public class SenAgent
         androidBridge.Call("hidePlayIconAd", placementId);
     }
 
-    private void _PlayIconViewShowOrHide(string pid , bool isHide)
+    private void _PlayIconViewShowOrHide(string placementId , bool isHide)
     {
-        androidBridge.Call("playIconViewShowOrHide", pid , isHide);
+        androidBridge.Call("playIconViewShowOrHide", placementId , isHide);
     }
 
     public static void SetSenKey(string appKey)

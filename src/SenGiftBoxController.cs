@@ -41,15 +41,15 @@ public class SenGiftBoxController : MonoBehaviour
         if (Time.frameCount % 15 == 0)
         {
             //第一次查看礼盒入口的权重
-            if (SenUpdateAds.isFirstChackGiftBox && BrivoTraCallBackEvent.instante.ConfigSuccess == 1)
+            if (SenUpdateAds.isFirstCheckGiftBox && BrivoTraCallBackEvent.instance.ConfigSuccess == 1)
             {
                 Debug.Log("[SwipeMagic]>>PrepareSenAppWall1");
                 senSDKManager.PrepareSenAppWall();
-                SenUpdateAds.isFirstChackGiftBox = false;
+                SenUpdateAds.isFirstCheckGiftBox = false;
             }
 
             //判断是否按照权重关闭了入口
-            if (!SenUpdateAds.giftBoxActive && BrivoTraCallBackEvent.instante.ConfigSuccess == 1)
+            if (!SenUpdateAds.giftBoxActive && BrivoTraCallBackEvent.instance.ConfigSuccess == 1)
             {
                 if (_PresentButton.gameObject.activeSelf)
                 {

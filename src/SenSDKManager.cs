@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Wraps the SenAgent calls for the offer wall, rewarded ad and play icon. Every instance method
-/// returns early (false or nothing) unless BrivoTraCallBackEvent.instante.ConfigSuccess is 1.
+/// returns early (false or nothing) unless BrivoTraCallBackEvent.instance.ConfigSuccess is 1.
 /// </summary>
 public class SenSDKManager : MonoBehaviour
 {
@@ -16,11 +16,11 @@ public class SenSDKManager : MonoBehaviour
     /// Records only that a load was requested. It is set by PrepareSenAppWall and cleared after a
     /// show, so it says nothing about whether a wall actually arrived.
     /// </summary>
-    bool didappwallPrepare = false;
+    bool didAppWallPrepare = false;
     public bool DidPrepare
     {
-        get { return didappwallPrepare; }
-        set { didappwallPrepare = value; }
+        get { return didAppWallPrepare; }
+        set { didAppWallPrepare = value; }
     }
     bool didRewardedPrepare = false;
     public bool DidRewardedPrepare
@@ -39,7 +39,7 @@ public class SenSDKManager : MonoBehaviour
     #region AppWall
     public bool IsAdWallAvailable()
     {
-        if (BrivoTraCallBackEvent.instante.ConfigSuccess != 1)
+        if (BrivoTraCallBackEvent.instance.ConfigSuccess != 1)
         {
             Debug.Log("[SenSDK]>>Failed to initialize.");
             return false;
@@ -54,7 +54,7 @@ public class SenSDKManager : MonoBehaviour
     /// </summary>
     public void PrepareSenAppWall()
     {
-        if (BrivoTraCallBackEvent.instante.ConfigSuccess != 1)
+        if (BrivoTraCallBackEvent.instance.ConfigSuccess != 1)
         {
             Debug.Log("[SenSDK]>>Failed to initialize.");
             return;
@@ -64,7 +64,7 @@ public class SenSDKManager : MonoBehaviour
         SenAgent.PrepareAdWall(senAppWallPid);
         // Reported on every request, whether or not the wall later becomes available.
         Report.ReportManager.TGA.ReportVideoSourcePreload();
-        didappwallPrepare = true;
+        didAppWallPrepare = true;
     }
 
     /// <summary>
@@ -72,18 +72,18 @@ public class SenSDKManager : MonoBehaviour
     /// </summary>
     public void ShowSenAppWall()
     {
-        if (BrivoTraCallBackEvent.instante.ConfigSuccess != 1)
+        if (BrivoTraCallBackEvent.instance.ConfigSuccess != 1)
         {
             Debug.Log("[SenSDK]>>Failed to initialize.");
             return;
         }
-        // Availability is asked again here because didappwallPrepare only tracks requests.
+        // Availability is asked again here because didAppWallPrepare only tracks requests.
         if (SenAgent.IsAdWallAvailable(senAppWallPid))
         {
             SenAgent.ShowAdWall(senAppWallPid);
             // Cleared so callers see that another PrepareSenAppWall is needed before the next
             // show.
-            didappwallPrepare = false;
+            didAppWallPrepare = false;
         }
         else
         {
@@ -99,7 +99,7 @@ public class SenSDKManager : MonoBehaviour
     /// <returns></returns>
     public bool IsRewardedAdAvailable()
     {
-        if (BrivoTraCallBackEvent.instante.ConfigSuccess != 1)
+        if (BrivoTraCallBackEvent.instance.ConfigSuccess != 1)
         {
             Debug.Log("[SenSDK]>>Failed to initialize.");
             return false;
@@ -114,7 +114,7 @@ public class SenSDKManager : MonoBehaviour
     /// </summary>
     public void PrepareSenRewardedAds()
     {
-        if (BrivoTraCallBackEvent.instante.ConfigSuccess != 1)
+        if (BrivoTraCallBackEvent.instance.ConfigSuccess != 1)
         {
             Debug.Log("[SenSDK]>>Failed to initialize.");
             return;
@@ -130,7 +130,7 @@ public class SenSDKManager : MonoBehaviour
     /// </summary>
     public void ShowSenRewardedAds()
     {
-        if (BrivoTraCallBackEvent.instante.ConfigSuccess != 1)
+        if (BrivoTraCallBackEvent.instance.ConfigSuccess != 1)
         {
             Debug.Log("[SenSDK]>>Failed to initialize.");
             return;
@@ -157,22 +157,22 @@ public class SenSDKManager : MonoBehaviour
     /// <returns></returns>
     public bool IsPlayiconAvailable(bool showInMenuScene = false)
     {
-        if (BrivoTraCallBackEvent.instante.ConfigSuccess != 1)
+        if (BrivoTraCallBackEvent.instance.ConfigSuccess != 1)
         {
             Debug.Log("[SenSDK]>>Failed to initialize.");
             return false;
         }
-        bool temp = false;
+        bool isAvailable = false;
         if (showInMenuScene)
         {
-            temp = SenAgent.IsPlayiconAvailable(senPlayiconPid2);
+            isAvailable = SenAgent.IsPlayiconAvailable(senPlayiconPid2);
         }
         else
         {
-            temp = SenAgent.IsPlayiconAvailable(senPlayiconPid);
+            isAvailable = SenAgent.IsPlayiconAvailable(senPlayiconPid);
         }
-        Debug.Log("[SenSDK]>>Do IsPlayiconAvailable = " + temp);
-        return temp;
+        Debug.Log("[SenSDK]>>Do IsPlayiconAvailable = " + isAvailable);
+        return isAvailable;
     }
 
 
@@ -181,7 +181,7 @@ public class SenSDKManager : MonoBehaviour
     /// </summary>
     public void PreparePlayicon()
     {
-        if (BrivoTraCallBackEvent.instante.ConfigSuccess != 1)
+        if (BrivoTraCallBackEvent.instance.ConfigSuccess != 1)
         {
             Debug.Log("[SenSDK]>>Failed to initialize.");
             return;
@@ -200,7 +200,7 @@ public class SenSDKManager : MonoBehaviour
     /// <param name="showInMenuScene">此处用于区分是否显示在MenuScene</param>
     public void ShowPlayicon(bool showInMenuScene = false)
     {
-        if (BrivoTraCallBackEvent.instante.ConfigSuccess != 1)
+        if (BrivoTraCallBackEvent.instance.ConfigSuccess != 1)
         {
             Debug.Log("[SenSDK]>>Failed to initialize.");
             return;
@@ -237,7 +237,7 @@ public class SenSDKManager : MonoBehaviour
     /// <param name="showInMenuScene">此处用于区分是否显示在MenuScene</param>
     public void ClosePlayicon(bool showInMenuScene = false)
     {
-        if (BrivoTraCallBackEvent.instante.ConfigSuccess != 1)
+        if (BrivoTraCallBackEvent.instance.ConfigSuccess != 1)
         {
             Debug.Log("[SenSDK]>>Failed to initialize.");
             return;
@@ -264,7 +264,7 @@ public class SenSDKManager : MonoBehaviour
     /// <param name="isHide">true：不展示;false：展示;</param>
     public void ShowOrHidePlayIconView(bool isHide, bool showInMenuScene = false)
     {
-        if (BrivoTraCallBackEvent.instante.ConfigSuccess != 1)
+        if (BrivoTraCallBackEvent.instance.ConfigSuccess != 1)
         {
             Debug.Log("[SenSDK]>>Failed to initialize.");
             return;

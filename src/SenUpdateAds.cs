@@ -23,10 +23,10 @@ public class SenUpdateAds : MonoBehaviour
     private void Start()
     {
         senSDKManager = this.GetComponent<SenSDKManager>();
-        // Update compares against this stored scene. It changes only when GetScenceName is called.
+        // Update compares against this stored scene. It changes only when GetSceneName is called.
         scene = SceneManager.GetActiveScene();
     }
-    public string GetScenceName()
+    public string GetSceneName()
     {
         scene = SceneManager.GetActiveScene();
         return scene.name;
@@ -47,7 +47,7 @@ public class SenUpdateAds : MonoBehaviour
     }
     private void Update()
     {
-        if (BrivoTraCallBackEvent.instante.ConfigSuccess != 1)
+        if (BrivoTraCallBackEvent.instance.ConfigSuccess != 1)
         {
             return;
         }
@@ -70,7 +70,7 @@ public class SenUpdateAds : MonoBehaviour
 
             Debug.Log("[SwipeMagic]>>tryPreloadTimeifShow" + tryPreloadTimeifShow);
             tryPreloadTimeifShow -= 120f;
-            if (BrivoTraCallBackEvent.instante.OnAdWallAvailabilityChanged == null || !BrivoTraCallBackEvent.instante.OnAdWallAvailabilityChanged.isAvailable || !senSDKManager.IsAdWallAvailable())
+            if (BrivoTraCallBackEvent.instance.OnAdWallAvailabilityChanged == null || !BrivoTraCallBackEvent.instance.OnAdWallAvailabilityChanged.isAvailable || !senSDKManager.IsAdWallAvailable())
             {
                 isDoOncePreloadSenWall = true;
                 senSDKManager.PrepareSenAppWall();
@@ -78,5 +78,5 @@ public class SenUpdateAds : MonoBehaviour
         }
 
     }
-    public static bool isFirstChackGiftBox = true;
+    public static bool isFirstCheckGiftBox = true;
 }

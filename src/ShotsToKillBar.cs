@@ -18,7 +18,7 @@ public class ShotsToKillBar : MonoBehaviour
 
     private ActionPanel _actionPanel;
     private ActionCharge _actionCharge;
-    private Image[] _stagesImages;
+    private Image[] _attackImages;
 
     private float _heroDamage;
     private StatsManager _heroStatsManager;
@@ -41,20 +41,20 @@ public class ShotsToKillBar : MonoBehaviour
         _actionPanel.SignFinished += OnUpdateAttacks;
         _actionCharge.ChargeActivated += OnUpdateAttacks;
 
-        CreateStagesImages();
+        CreateAttackImages();
         UpdateStage();
     }
 
     /// <summary>
     /// All markers are created once and hidden; later updates only toggle and recolour them.
     /// </summary>
-    private void CreateStagesImages()
+    private void CreateAttackImages()
     {
-        _stagesImages = new Image[_maxAttackCount];
+        _attackImages = new Image[_maxAttackCount];
         for (int i = 0; i < _maxAttackCount; i++)
         {
-            _stagesImages[i] = Instantiate(_attackImagePrefab, transform);
-            _stagesImages[i].gameObject.SetActive(false);
+            _attackImages[i] = Instantiate(_attackImagePrefab, transform);
+            _attackImages[i].gameObject.SetActive(false);
         }
     }
 
@@ -64,7 +64,7 @@ public class ShotsToKillBar : MonoBehaviour
     /// </summary>
     private void ResetAttacks(int attacksCount)
     {
-        foreach (var image in _stagesImages)
+        foreach (var image in _attackImages)
         {
             image.color = _futureAttackColor;
 
@@ -121,12 +121,12 @@ public class ShotsToKillBar : MonoBehaviour
 
         // Finished attacks = hits counted at stage start minus hits still needed, e.g. 3 - 1 = 2
         // markers coloured as done.
-        int attacksRest = _attacksCount - Mathf.Clamp(Mathf.CeilToInt(_bossHp.CurrentFakeLife / _heroDamage), 0, _maxAttackCount);
+        int finishedAttacks = _attacksCount - Mathf.Clamp(Mathf.CeilToInt(_bossHp.CurrentFakeLife / _heroDamage), 0, _maxAttackCount);
 
-        for (int i = 0; i < attacksRest; i++)
+        for (int i = 0; i < finishedAttacks; i++)
         {
-            _stagesImages[i].gameObject.SetActive(true);
-            _stagesImages[i].color = _finishedAttackColor;
+            _attackImages[i].gameObject.SetActive(true);
+            _attackImages[i].color = _finishedAttackColor;
         }
     }
 }

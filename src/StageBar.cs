@@ -56,9 +56,9 @@ public class StageBar : MonoBehaviour
     private int GetRepeatableIndex()
     {
         int index = Level.Instance.StageManager.CurrentStage - 1;
-        int stageCountPerLevelConst = Level.Instance.StageCountPerLevel;
+        int stageCountPerLevel = Level.Instance.StageCountPerLevel;
 
-        return index - stageCountPerLevelConst * (index / stageCountPerLevelConst);
+        return index - stageCountPerLevel * (index / stageCountPerLevel);
     }
 
     private void OnStageStarted(object sender, EventArgs e)

@@ -14,7 +14,7 @@ public class StartGame : MonoBehaviour
     [SerializeField] GameObject _hidePanel;
     [SerializeField] PlayerSave _playerSave;
     private Button _button;
-    SenSDKManager ssmgr;
+    SenSDKManager _senSDKManager;
 
     bool _bPreparePlayIcon = false;
     bool _bWaitPlayIconLoaded = false;
@@ -29,7 +29,7 @@ public class StartGame : MonoBehaviour
         _button = GetComponent<Button>();
         _button.onClick.AddListener(StartGameOnClick);
 
-        ssmgr = GameObject.Find("SenSDKEventPrefab").GetComponent<SenSDKManager>();
+        _senSDKManager = GameObject.Find("SenSDKEventPrefab").GetComponent<SenSDKManager>();
 
         //TGA统计首页显示次数
         Report.ReportManager.TGA.ReportHomePageShow();
@@ -37,21 +37,21 @@ public class StartGame : MonoBehaviour
         // If the icon is not ready yet, Update keeps polling for it. Preparing starts here only
         // when config has already succeeded. Otherwise Update starts it once config arrives, and
         // _bPreparePlayIcon keeps that to a single call.
-        if (!ssmgr.IsPlayiconAvailable())
+        if (!_senSDKManager.IsPlayiconAvailable())
         {
             _bWaitPlayIconLoaded = true;
 
-            if (BrivoTraCallBackEvent.instante.ConfigSuccess == 1)
+            if (BrivoTraCallBackEvent.instance.ConfigSuccess == 1)
             {
                 Debug.Log("startGame _______PreparePlayicon");
                 _bPreparePlayIcon = true;
-                ssmgr.PreparePlayicon();
+                _senSDKManager.PreparePlayicon();
             }
         }
         else
         {
             //首页显示时间较短，取消延时展示
-            ssmgr.ShowPlayicon();
+            _senSDKManager.ShowPlayicon();
 
             //暂停动效
             StartCoroutine(PauseEffects());
@@ -62,14 +62,14 @@ public class StartGame : MonoBehaviour
     IEnumerator doPreparePlayIcon()
     {
         yield return new WaitForSeconds(5f);
-        ssmgr.PreparePlayicon();
-        ssmgr.PreparePlayicon();
+        _senSDKManager.PreparePlayicon();
+        _senSDKManager.PreparePlayicon();
     }
 
     IEnumerator doShowPlayIcon()
     {
         yield return new WaitForSeconds(0.5f);
-        ssmgr.ShowPlayicon();
+        _senSDKManager.ShowPlayicon();
         yield return new WaitForEndOfFrame();
     }
 
@@ -94,23 +94,23 @@ public class StartGame : MonoBehaviour
 
 
         //pre load playicon
-        if (BrivoTraCallBackEvent.instante.ConfigSuccess == 1
+        if (BrivoTraCallBackEvent.instance.ConfigSuccess == 1
             && !_bPreparePlayIcon)
         {
             _bPreparePlayIcon = true;
-            ssmgr.PreparePlayicon();
+            _senSDKManager.PreparePlayicon();
         }
 
 
         // While the icon is hidden in the menu scene, waiting continues and the icon is not shown.
         if (_bWaitPlayIconLoaded && !SenSDKManager.isPlayIconHideInMenuScene)
         {
-            if (ssmgr.IsPlayiconAvailable())
+            if (_senSDKManager.IsPlayiconAvailable())
             {
                 _bWaitPlayIconLoaded = false;
 
                 //首页显示时间较短，取消延时展示
-                ssmgr.ShowPlayicon();
+                _senSDKManager.ShowPlayicon();
 
                 //暂停动效
                 StartCoroutine(PauseEffects());
@@ -129,12 +129,12 @@ public class StartGame : MonoBehaviour
         GameObject.Find("SenSDKEventPrefab").GetComponent<ApplovinAdsManager>().PrepareRewardedAds();
         Report.ReportManager.TGA.ReportVideoSourceStart("home", "applovin");
 
-        bool isApplovinAvailable = ssmgr.IsRewardedAdAvailable();
+        bool isSenRewardedAdAvailable = _senSDKManager.IsRewardedAdAvailable();
 
         // The second ad source is loaded only when the first has no rewarded ad ready.
-        if (!isApplovinAvailable)
+        if (!isSenRewardedAdAvailable)
         {
-            ssmgr.PrepareSenRewardedAds();
+            _senSDKManager.PrepareSenRewardedAds();
             Report.ReportManager.TGA.ReportVideoSourceStart("home", "synative");
         }
 
@@ -146,12 +146,12 @@ public class StartGame : MonoBehaviour
 
 
         //进入战斗,关闭playicon
-        ssmgr.ClosePlayicon();
+        _senSDKManager.ClosePlayicon();
 
         //预加载下一个playicon
-        if (!ssmgr.IsPlayiconAvailable(false))
+        if (!_senSDKManager.IsPlayiconAvailable(false))
         {
-            ssmgr.PreparePlayicon();
+            _senSDKManager.PreparePlayicon();
         }
 
         // The level loads 0.5 seconds after the click, with _hidePanel already shown.

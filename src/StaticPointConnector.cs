@@ -29,13 +29,13 @@ public class StaticPointConnector : MonoBehaviour, IStaticPointConnector
     {
         Point headPoint = null;
         Point lastPoint = null;
-        List<Point> copySequence = new List<Point>(_pointCreator.Points);
+        List<Point> remainingPoints = new List<Point>(_pointCreator.Points);
         // Points are drawn without replacement, so a chain never revisits a point.
-        int randomConnectCount = RandomConnectsCount(copySequence.Count);
+        int randomConnectCount = RandomConnectsCount(remainingPoints.Count);
         for (int i = 0; i < randomConnectCount; i++)
         {
-            int index = Random.Range(0, copySequence.Count);
-            Point newPoint = copySequence[index];
+            int index = Random.Range(0, remainingPoints.Count);
+            Point newPoint = remainingPoints[index];
             if (i == 0)
             {
                 headPoint = newPoint;
@@ -46,7 +46,7 @@ public class StaticPointConnector : MonoBehaviour, IStaticPointConnector
                 lastPoint.Connect(newPoint);
             }
             lastPoint = newPoint;
-            copySequence.RemoveAt(index);
+            remainingPoints.RemoveAt(index);
         }
 
         // Looping is a coin flip; with exactly three points a loop forms a triangle.

@@ -21,19 +21,19 @@ public class StatsManager : MonoBehaviour
 		// Throws rather than returning zero when no source has this stat.
 		if(stats.Count == 0)
 			throw new ArgumentException(string.Format("Unit ({0}) hasn't stat: {1}", name, type));
-		float d = 0;
-		float p = 1;
+		float flatSum = 0;
+		float percentFactor = 1;
 		stats = stats.OrderBy(s => (int)s.StatModType).ToList();
 		foreach (Stat stat in stats)
 		{
 			if (stat.StatModType == StatModType.Flat)
-				d += stat.Value;
+				flatSum += stat.Value;
 			else if (stat.StatModType == StatModType.Percent)
-				p += stat.Value;
+				percentFactor += stat.Value;
 		}
 		// Flat values are summed, then multiplied by one plus the summed percents: flats 10 and 5
 		// with percents 0.2 and 0.1 give 15 * 1.3 = 19.5.
-		return d * p;
+		return flatSum * percentFactor;
 	}
 
 	protected void OnStatsChanged() {

@@ -43,7 +43,7 @@ public class TryAgainScreen : MonoBehaviour
     /// <summary>
     /// Time.time at which the countdown runs out.
     /// </summary>
-    float _timeToShow;
+    float _hideTime;
     ActionPanel _actionPanel;
 
     public bool IsShown { get; private set; }
@@ -74,7 +74,7 @@ public class TryAgainScreen : MonoBehaviour
         gameObject.SetActive(true);
 
         // Countdown is measured from Show, not from when the fade-in finishes.
-        _timeToShow = Time.time + _timeToHideCancel;
+        _hideTime = Time.time + _timeToHideCancel;
         StartCoroutine(SmoothShowing());
     }
 
@@ -109,11 +109,11 @@ public class TryAgainScreen : MonoBehaviour
     {
         // Fill goes from 1 to 0 over the countdown and is clamped by Lerp; for example, with 5 s
         // and 2.4 s left the fill is 0.48 and the text is 2.
-        _progressImage.fillAmount = Mathf.Lerp(0, 1, (_timeToShow - Time.time) / _timeToHideCancel);
-        _progressText.text = ((int)(_timeToShow - Time.time)).ToString();
+        _progressImage.fillAmount = Mathf.Lerp(0, 1, (_hideTime - Time.time) / _timeToHideCancel);
+        _progressText.text = ((int)(_hideTime - Time.time)).ToString();
 
         // Runs every frame, so a timeout closes the screen the same way Cancel does.
-        if (!_isAdStarted && Time.time > _timeToShow)
+        if (!_isAdStarted && Time.time > _hideTime)
         {
             CancelAgainScreen();
         }
@@ -134,12 +134,12 @@ public class TryAgainScreen : MonoBehaviour
             // once the ad's outcome is in.
             StartCoroutine(RestartGame(2));
         }
-        else if ((Application.internetReachability != NetworkReachability.NotReachable) && _adManager.ShowRewardedVIdeoAd(HandleAdShowResult))
+        else if ((Application.internetReachability != NetworkReachability.NotReachable) && _adManager.ShowRewardedVideoAd(HandleAdShowResult))
         {
             _content.SetActive(false);
             _isAdStarted = true;
         }
-        else if ((Application.internetReachability != NetworkReachability.NotReachable) && BrivoTraCallBackEvent.instante.AdReceived != null)
+        else if ((Application.internetReachability != NetworkReachability.NotReachable) && BrivoTraCallBackEvent.instance.AdReceived != null)
         {
             _content.SetActive(false);
             ReportManager.TGA.ReportVideoBtnClick("result", "applovin");

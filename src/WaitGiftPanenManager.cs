@@ -105,7 +105,7 @@ public class WaitGiftPanenManager : MonoBehaviour
 		if (waitTime > 0f)
 		{
 
-			 if (BrivoTraCallBackEvent.instante.OnAdWallAvailabilityChanged !=null && BrivoTraCallBackEvent.instante.OnAdWallAvailabilityChanged.isAvailable == true)
+			 if (BrivoTraCallBackEvent.instance.OnAdWallAvailabilityChanged !=null && BrivoTraCallBackEvent.instance.OnAdWallAvailabilityChanged.isAvailable == true)
 			{
 
 				senSDKManager.ShowSenAppWall();
@@ -118,7 +118,7 @@ public class WaitGiftPanenManager : MonoBehaviour
 				
 				gameObject.SetActive(false);
 			}
-			else if(BrivoTraCallBackEvent.instante.OnAdWallAvailabilityChanged !=null && BrivoTraCallBackEvent.instante.OnAdWallAvailabilityChanged.isAvailable == false)
+			else if(BrivoTraCallBackEvent.instance.OnAdWallAvailabilityChanged !=null && BrivoTraCallBackEvent.instance.OnAdWallAvailabilityChanged.isAvailable == false)
 			{
 				waitTime = 0;
 				

@@ -17,7 +17,7 @@ public class HomeTests
         Assert.Single(Events("dnu"));
         Assert.Single(Events("dau"));
         Assert.Equal(0, Events("coins_count")[0].Properties["coins_count"]);
-        Assert.Equal(1, BrivoTraCallBackEvent.instante.ConfigSuccess);
+        Assert.Equal(1, BrivoTraCallBackEvent.instance.ConfigSuccess);
         Assert.True(Logged("[GA] screen Screen_Logo"));
 
         Restart();

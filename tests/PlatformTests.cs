@@ -17,7 +17,7 @@ public class PlatformTests
     public void NativeCallbacksAreKeptAndActedOn()
     {
         Start();
-        var callbacks = BrivoTraCallBackEvent.instante;
+        var callbacks = BrivoTraCallBackEvent.instance;
         Native("RotatingScreen", "{\"rotateCode\":2}");
         Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
         Native("RotatingScreen", "{\"rotateCode\":7}");
