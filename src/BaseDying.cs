@@ -13,7 +13,6 @@ public abstract class BaseDying : MonoBehaviour, IDying
         if (Died == null)
             return;
 
-        var e = EventArgs.Empty;
-        Died(this, e);
+        Died(this, EventArgs.Empty);
     }
 }

@@ -21,8 +21,7 @@ public class BasicDamageable : MonoBehaviour, IDamageable
         if (Damaged == null)
             return;
 
-        var e = EventArgs.Empty;
-        Damaged(this, e);
+        Damaged(this, EventArgs.Empty);
     }
 
     private void Awake()

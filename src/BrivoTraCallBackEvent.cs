@@ -417,7 +417,7 @@ public class BrivoTraCallBackEvent : MonoBehaviour
     void Awake()
     {
         instance = this;
-        DontDestroyOnLoad(this.gameObject);
+        DontDestroyOnLoad(gameObject);
     }
 
     /// <summary>

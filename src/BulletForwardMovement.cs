@@ -46,7 +46,7 @@ public class BulletForwardMovement : MonoBehaviour, IPoolable
         {
             BossFakeHP bossFakeHP = go.GetComponent<BossFakeHP>();
 
-            if (go.GetComponent<BossFakeHP>() != null)
+            if (bossFakeHP != null)
                 bossFakeHP.FakeDamage(_bullet.Damage);
         }
     }

@@ -48,7 +48,7 @@ public class BulletTrajectoryMovement : MonoBehaviour
         // по вертикали добавляется смещение по кривой траектории.
         float x = Mathf.Lerp(_startPos.x, _target.position.x, timePassed);
         float y = Mathf.Lerp(_startPos.y, _target.position.y, timePassed) +
-            1f * _bulletTrajectoryCurve.Evaluate(timePassed);
+            _bulletTrajectoryCurve.Evaluate(timePassed);
 
         // Перемещение пули.
         transform.position = new Vector2(x, y);

@@ -10,11 +10,9 @@ public class DeviceUtil {
 	/// </summary>
 	public static string GetDeviceID()
 	{
-		string deviceUniqueIdentifier = string.Empty;
 		try
 		{
-			deviceUniqueIdentifier = SystemInfo.deviceUniqueIdentifier;
-			return deviceUniqueIdentifier;
+			return SystemInfo.deviceUniqueIdentifier;
 		}
 		catch (Exception)
 		{

@@ -128,7 +128,6 @@ public class HeroSelectManager : MonoBehaviour
     private void BuyHeroForRealMoney()
     {
         Report.ReportManager.TGA.ReportBuyRoleBtnClick(_playerSave.BestStage, _playerSave.BestScore, _playerSave.Gold, (int)_playerSave.SelectedHero);
-        HeroMarker marker = _heroViewInstances[_currentIndexHero].Key;
         FindObjectOfType<Purchaser>().BuyPaidHero();
         _buyHeroForRealMoneyButton.gameObject.SetActive(false);
     }

@@ -24,7 +24,7 @@ public class LocalizationData
     public override string ToString()
     {
         // Lists each key and value on its own line after the language type.
-        var str = "LanguageType:" + this.LanguageType;
+        var str = "LanguageType:" + LanguageType;
 
         var keys = new List<string>(LanguageData.Keys);
 

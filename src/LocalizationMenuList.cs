@@ -23,7 +23,6 @@ public class LocalizationMenuList : MonoBehaviour
             // one drawn in green.
             if (btn.gameObject.name == PlayerSave.GetInstance().LocationID.ToString())
             {
-                string str = btn.GetComponent<Text>().text;
                 // Rich-text colour tag; the Text component needs Rich Text enabled for it to show
                 // as colour.
                 btn.GetComponent<Text>().text = "<color=#4df351>" + localizationList[int.Parse(btn.gameObject.name)] + "</color>";

@@ -55,7 +55,7 @@ public class OwnLineRenderer : MonoBehaviour
             // 2*64+2 = 130 vertices.
             for (int i = 0; i <= verticesCount; i += 2)
             {
-                float fi = (float)i / (float)verticesCount;
+                float fi = (float)i / verticesCount;
                 // The curve is sampled along 0..1 of the segment, so width can taper at its ends.
                 float width = _widthWithCurve ? _halfLineWidth * _curve.Evaluate(fi) : _halfLineWidth;
                 Vector2 point = Vector2.Lerp(prevPos, lastPos, fi);

@@ -45,8 +45,7 @@ public class SenSDKManager : MonoBehaviour
             return false;
         }
 
-        bool temp = SenAgent.IsAdWallAvailable(senAppWallPid);
-        return temp;
+        return SenAgent.IsAdWallAvailable(senAppWallPid);
     }
 
     /// <summary>
@@ -105,8 +104,7 @@ public class SenSDKManager : MonoBehaviour
             return false;
         }
 
-        bool temp = SenAgent.IsRewardedAdAvailable(senRewardedPid);
-        return temp;
+        return SenAgent.IsRewardedAdAvailable(senRewardedPid);
     }
 
     /// <summary>

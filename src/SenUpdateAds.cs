@@ -22,7 +22,7 @@ public class SenUpdateAds : MonoBehaviour
     Scene scene;
     private void Start()
     {
-        senSDKManager = this.GetComponent<SenSDKManager>();
+        senSDKManager = GetComponent<SenSDKManager>();
         // Update compares against this stored scene. It changes only when GetSceneName is called.
         scene = SceneManager.GetActiveScene();
     }

@@ -22,7 +22,7 @@ public class StartApp : MonoBehaviour
         Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");
 #if UNITY_ANDROID
         ReportManager.TGA.ReportLoginAnonymous(DeviceUtil.GetDeviceID());
-        if (this._playerSave.IsFirstStartApp())
+        if (_playerSave.IsFirstStartApp())
         {
             BrivoTraCallBackEvent.isFirstLogin = true;
             ReportManager.TGA.ReportDnu(
@@ -48,7 +48,7 @@ public class StartApp : MonoBehaviour
         }
 #elif UNITY_IOS
         ReportManager.TGA.ReportLoginAnonymous(DeviceUtil.GetDeviceID());
-        if (this._playerSave.IsFirstStartApp())
+        if (_playerSave.IsFirstStartApp())
         {
             BrivoTraCallBackEvent.isFirstLogin = true;
             ReportManager.TGA.ReportDnu(

@@ -74,8 +74,7 @@ public class StaticPointConnector : MonoBehaviour, IStaticPointConnector
             {
                 variants.Add(pointsCount + 1 - i);
             }
-        int count = variants.Count;
-        return variants[Random.Range(0, count)];
+        return variants[Random.Range(0, variants.Count)];
     }
 
     private bool IsShapeSame(IList<int> otherShape)

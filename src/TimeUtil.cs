@@ -7,7 +7,6 @@ public class TimeUtil {
 	/// </summary>
 	public static string getLocalTimeForString()
 	{
-		DateTime dt = System.DateTime.Now;
-		return dt.ToString(@"yyyy-MM-dd HH:mm:ss");
+		return DateTime.Now.ToString(@"yyyy-MM-dd HH:mm:ss");
 	}
 }

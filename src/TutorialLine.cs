@@ -29,7 +29,7 @@ public class TutorialLine : MonoBehaviour
         StartCoroutine(ConnectPointsWithTutorialLine());
 
         _pointer.gameObject.SetActive(true);
-        _tipText.gameObject.SetActive(true);
+        _tipText.SetActive(true);
     }
 
     public void CancelShowHelp() 
@@ -37,7 +37,7 @@ public class TutorialLine : MonoBehaviour
         // Stopping the coroutine means HelpShowEnded is not raised for a cancelled hint.
         StopAllCoroutines();
         _pointer.gameObject.SetActive(false);
-        _tipText.gameObject.SetActive(false);
+        _tipText.SetActive(false);
         _lineRenderer.positionCount = 0;
     }
 
