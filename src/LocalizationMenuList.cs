@@ -64,19 +64,19 @@ public class LocalizationMenuList : MonoBehaviour
         toggle.isOn = false;
 
         int currentLocation = int.Parse(selectedItem.name);
-        if (currentLocation == 0)
+        if (currentLocation == LanguageOptions.EN)
         {
             Localization.ManualSetLanguage(SystemLanguage.English);
         }
-        else if (currentLocation == 1)
+        else if (currentLocation == LanguageOptions.ZH_CN)
         {
             Localization.ManualSetLanguage(SystemLanguage.ChineseSimplified);
         }
-        else if (currentLocation == 2)
+        else if (currentLocation == LanguageOptions.ZH_TW)
         {
             Localization.ManualSetLanguage(SystemLanguage.ChineseTraditional);
         }
-        else if (currentLocation == 3)
+        else if (currentLocation == LanguageOptions.RU)
         {
             Localization.ManualSetLanguage(SystemLanguage.Russian);
         }

@@ -17,7 +17,7 @@ public class MagicBuffDescriptionPanel : MonoBehaviour
     public void STBtnClick()
     {
         string url = ENG_Url;
-        int language = 0;  //0:eng，1:中文简体，2:中文繁体,3:俄文
+        int language = LanguageOptions.EN;  //0:eng，1:中文简体，2:中文繁体,3:俄文
         PlayerSave playerSave = PlayerSave.GetInstance();
 
         if (playerSave.LocationID < 0)
@@ -28,19 +28,19 @@ public class MagicBuffDescriptionPanel : MonoBehaviour
             language = playerSave.LocationID;
         }
 
-        if (language == 0)
+        if (language == LanguageOptions.EN)
         {
             url = ENG_Url;
         }
-        else if (language == 1)
+        else if (language == LanguageOptions.ZH_CN)
         {
             url = Zh_CN_Url;
         }
-        else if (language == 2)
+        else if (language == LanguageOptions.ZH_TW)
         {
             url = ZH_TW_Url;
         }
-        else if (language == 3)
+        else if (language == LanguageOptions.RU)
         {
             url = RU_Url;
         }
